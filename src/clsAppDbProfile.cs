@@ -1,6 +1,6 @@
-using sbDatabase;
+using DaldaTra.Database;
 using System.Windows.Forms;
-using sbCommon;
+using DaldaTra.Common;
 using System.Collections.Concurrent;
 using System.Data.OleDb;
 

@@ -10,12 +10,6 @@ using DaldaTra.DataReader;
 
 namespace dbProfile
 {
-    public enum ProfileTypeEnum
-    {
-        Database,
-        File
-    }
-
 	public class clsProfile
 	{
 		#region declare variables, delegates, etc...
