@@ -1379,9 +1379,8 @@ namespace dbProfile
 			sql.AppendLine(" ,case when cfg_is_analyze_string_flg   = 'Y' then cfg_is_analyze_string_flg   else null end as cfg_is_analyze_string_flg");
 			sql.AppendLine(" ,case when cfg_is_test_numeric_flg     = 'Y' then cfg_is_test_numeric_flg     else null end as cfg_is_test_numeric_flg");
 			sql.AppendLine(" ,case when cfg_is_test_datetime_flg    = 'Y' then cfg_is_test_datetime_flg    else null end as cfg_is_test_datetime_flg");
-			// A datetime format is kept only when its text is exactly 'Y'. Any real format string
-			// becomes null here.
-			sql.AppendLine(" ,case when cfg_test_datetime_format    = 'Y' then cfg_test_datetime_format    else null end as cfg_test_datetime_format");
+			// A datetime format is kept when one was set; an empty one becomes null here.
+			sql.AppendLine(" ,case when cfg_test_datetime_format   <> '' then cfg_test_datetime_format    else null end as cfg_test_datetime_format");
             sql.AppendLine("from profile_columns_tb");
             sql.AppendLine("order by column_id");
 
@@ -1467,7 +1466,7 @@ namespace dbProfile
 
 		public string FieldCountFmt1
 		{
-			get { return (_rowCount1 * _fieldCount1).ToString("#,##0"); }
+			get { return ((long)_rowCount1 * _fieldCount1).ToString("#,##0"); }
 		}
 
 		public string TimeToFirstRow1
@@ -1477,24 +1476,22 @@ namespace dbProfile
 
 		public string ElapsedTimeComparingFmt1
 		{
-			// Ticks are turned into a time-of-day, so the display wraps after 24 hours; for
-			// example, 25 hours shows as 01:00:00.
-			get { return new DateTime(_elapsedTimeComparingInTicks1).ToString("HH:mm:ss"); }
+			// Hours keep counting past 24; for example, 25 hours shows as 25:00:00.
+			get { return FormatElapsedTime(new DateTime(0), new DateTime(_elapsedTimeComparingInTicks1)); }
 		}
 
 		/// <summary>
-		/// Returns the absolute difference whichever argument is later, shown as HH:mm:ss. Like the
-		/// property above, it wraps after 24 hours.
+		/// Returns the absolute difference whichever argument is later, shown as HH:mm:ss, with the
+		/// hours counting past 24.
 		/// </summary>
 		private string FormatElapsedTime(DateTime datStart, DateTime datEnd)
 		{
 			if (datEnd.Equals(datStart))
 				return "00:00:00";
 
-			if (datStart > datEnd)
-				return new DateTime(datStart.Ticks - datEnd.Ticks).ToString("HH:mm:ss");
+			var elapsed = (datEnd - datStart).Duration();
 
-			return new DateTime(datEnd.Ticks - datStart.Ticks).ToString("HH:mm:ss");
+			return ((long)elapsed.TotalHours).ToString("00") + elapsed.ToString(@"\:mm\:ss");
 		}
 
 		public string AverageRowsPerSecondFmt1
@@ -1514,9 +1511,8 @@ namespace dbProfile
 			{
 				if (_elapsedTimeComparingInTicks1 == 0) return "0";
 
-				// The multiplication is Int32, so rows times fields can overflow before the
-				// division.
-				return (((_rowCount1 * _fieldCount1) / new TimeSpan(_elapsedTimeComparingInTicks1).TotalSeconds)).ToString("#,##0");
+				// Rows times fields is multiplied as long, so it cannot overflow before the division.
+				return ((((long)_rowCount1 * _fieldCount1) / new TimeSpan(_elapsedTimeComparingInTicks1).TotalSeconds)).ToString("#,##0");
 			}
 		}
 
@@ -1666,6 +1662,7 @@ namespace dbProfile
 				LogAppend("initalizing data reader");
 
 				DataReader.ExecuteReader();
+				_timeToFirstRow1 = FormatElapsedTime(timeBegin, DateTime.Now);
 				_fieldCount1 = ProfileColumns.Count;
 
 				MAX_DISTINCT_COUNT = 10000;
@@ -1917,6 +1914,7 @@ namespace dbProfile
 		
 			        					profileColumn.CountOfValues += 1;
 				        				profileColumn.SumOfValues += tempN;
+				        				profileColumn.NumericValues.Add((double)tempN);
 					        			if (tempN < profileColumn.MinValueNumber) { profileColumn.MinValueNumber = tempN; }
 						        		if (tempN > profileColumn.MaxValueNumber) { profileColumn.MaxValueNumber = tempN; }
 
@@ -2005,7 +2003,7 @@ namespace dbProfile
 
                     //// preliminary type detection...
 
-                    if (profileColumn.InferredColumnType == ProfileColumnTypeEnum.NotDefined)
+                    if (profileColumn.InferredColumnType == ProfileColumnTypeEnum.Unknown)
 					{
 						if (profileColumn.IsBaseColumnDataTypeDateTime)
 							profileColumn.InferredColumnType = ProfileColumnTypeEnum.DateTime;
@@ -2045,6 +2043,47 @@ namespace dbProfile
 							profileColumn.AverageValue = 0.0;
 						else
 							profileColumn.AverageValue = decimal.ToDouble(profileColumn.SumOfValues / (decimal)profileColumn.CountOfValues);
+					}
+
+                    //// sample standard deviation and distributions, a second pass over the values kept during the read...
+
+                    if (profileColumn.IsNumeric && profileColumn.CountOfValues > 0)
+					{
+						foreach (var value in profileColumn.NumericValues)
+							profileColumn.SumOfSquaredDifferences += Math.Pow(value - profileColumn.AverageValue, 2);
+
+						profileColumn.StandardDeviation = (profileColumn.CountOfValues == 1) ? 0.0 : Math.Sqrt(profileColumn.SumOfSquaredDifferences / (profileColumn.CountOfValues - 1));
+
+						// Six bins of one standard deviation each from mean - 3 sd to mean + 3 sd, and
+						// DISTRIBUTION_BIN_COUNT equal bins over the same range whose first and last
+						// bins are open-ended. With a standard deviation of 0 the bins stay empty.
+						if (profileColumn.StandardDeviation > 0)
+						{
+							var sd = profileColumn.StandardDeviation;
+							var binWidth = 6 * sd / DISTRIBUTION_BIN_COUNT;
+							profileColumn.DistributionLowerBound = profileColumn.AverageValue - 3 * sd;
+							profileColumn.DistributionUpperBound = profileColumn.AverageValue + 3 * sd;
+
+							for (var j = 0; j < 6; j++)
+								profileColumn.NumericDistribution1.Add(new clsProfileColumnBin(profileColumn.DistributionLowerBound + j * sd, profileColumn.DistributionLowerBound + (j + 1) * sd));
+
+							for (var j = 0; j < DISTRIBUTION_BIN_COUNT; j++)
+								profileColumn.NumericDistribution2.Add(new clsProfileColumnBin(
+									(j == 0) ? double.MinValue : profileColumn.DistributionLowerBound + j * binWidth,
+									(j == DISTRIBUTION_BIN_COUNT - 1) ? double.MaxValue : profileColumn.DistributionLowerBound + (j + 1) * binWidth));
+
+							foreach (var value in profileColumn.NumericValues)
+							{
+								if (value < profileColumn.DistributionLowerBound)
+									profileColumn.DistributionLowerBoundCount++;
+								else if (value >= profileColumn.DistributionUpperBound)
+									profileColumn.DistributionUpperBoundCount++;
+								else
+									profileColumn.NumericDistribution1[Math.Min((int)((value - profileColumn.DistributionLowerBound) / sd), 5)].Count++;
+
+								profileColumn.NumericDistribution2[Math.Max(0, Math.Min((int)Math.Floor((value - profileColumn.DistributionLowerBound) / binWidth), DISTRIBUTION_BIN_COUNT - 1))].Count++;
+							}
+						}
 					}
 				}
 
@@ -2932,7 +2971,7 @@ namespace dbProfile
 				case 12:
 					return "FF (form feed)";
 				case 13:
-					return "CR (carriage return";
+					return "CR (carriage return)";
 				case 14:
 					return "SO (shift out)";
 				case 15:

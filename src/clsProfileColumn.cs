@@ -114,6 +114,11 @@ namespace dbProfile
         public decimal SumOfPositiveValues;
         public decimal SumOfNegativeValues;
         public double SumOfSquaredDifferences;
+        /// <summary>
+        /// Every numeric value read, kept for the second pass that computes the standard deviation
+        /// and the distributions.
+        /// </summary>
+        public List<double> NumericValues = new List<double>();
 
         public int MaxStringLength;
         public int MaxNumericPrecision;            // e.g., number 123.456 has 6 digits, precision = 6, 

@@ -2551,10 +2551,9 @@ namespace dbProfile
                                 {
                                     dtColumnDetail.Rows.Add(new object[] { System.DBNull.Value, System.DBNull.Value, System.DBNull.Value });
                                     dtColumnDetail.Rows.Add(new object[] { @"<b>Top 25 Distinct Values", System.DBNull.Value, System.DBNull.Value });
-                                    // The loop takes at most 25 rows and stops before the last row
-                                    // of the source table. For example, 30 rows give 25 and 10
-                                    // rows give 9.
-                                    for (int j = 0; j < 25 && j < dtDetail.Rows.Count - 1; j++)
+                                    // The loop takes at most 25 rows. For example, 30 rows give 25
+                                    // and 10 rows give 10.
+                                    for (int j = 0; j < 25 && j < dtDetail.Rows.Count; j++)
                                     {
                                         dtColumnDetail.Rows.Add(dtDetail.Rows[j].ItemArray);
                                     }
@@ -2596,7 +2595,7 @@ namespace dbProfile
                                 {
                                     dtColumnDetail.Rows.Add(new object[] { System.DBNull.Value, System.DBNull.Value, System.DBNull.Value });
                                     dtColumnDetail.Rows.Add(new object[] { @"<b>Top 25 Field Lengths", System.DBNull.Value, System.DBNull.Value });
-                                    for (int j = 0; j < 25 && j < dtDetail.Rows.Count - 1; j++)
+                                    for (int j = 0; j < 25 && j < dtDetail.Rows.Count; j++)
                                     {
                                         dtColumnDetail.Rows.Add(dtDetail.Rows[j].ItemArray);
                                     }
@@ -2607,7 +2606,7 @@ namespace dbProfile
                                 {
                                     dtColumnDetail.Rows.Add(new object[] { System.DBNull.Value, System.DBNull.Value, System.DBNull.Value });
                                     dtColumnDetail.Rows.Add(new object[] { @"<b>Top 25 Pattern X", System.DBNull.Value, System.DBNull.Value });
-                                    for (int j = 0; j < 25 && j < dtDetail.Rows.Count - 1; j++)
+                                    for (int j = 0; j < 25 && j < dtDetail.Rows.Count; j++)
                                     {
                                         dtColumnDetail.Rows.Add(dtDetail.Rows[j].ItemArray);
                                     }
@@ -2618,7 +2617,7 @@ namespace dbProfile
                                 {
                                     dtColumnDetail.Rows.Add(new object[] { System.DBNull.Value, System.DBNull.Value, System.DBNull.Value });
                                     dtColumnDetail.Rows.Add(new object[] { @"<b>Top 25 Pattern A9", System.DBNull.Value, System.DBNull.Value });
-                                    for (int j = 0; j < 25 && j < dtDetail.Rows.Count - 1; j++)
+                                    for (int j = 0; j < 25 && j < dtDetail.Rows.Count; j++)
                                     {
                                         dtColumnDetail.Rows.Add(dtDetail.Rows[j].ItemArray);
                                     }
@@ -2629,7 +2628,7 @@ namespace dbProfile
                                 {
                                     dtColumnDetail.Rows.Add(new object[] { System.DBNull.Value, System.DBNull.Value, System.DBNull.Value });
                                     dtColumnDetail.Rows.Add(new object[] { @"<b>Top 25 Pattern Aa9", System.DBNull.Value, System.DBNull.Value });
-                                    for (int j = 0; j < 25 && j < dtDetail.Rows.Count - 1; j++)
+                                    for (int j = 0; j < 25 && j < dtDetail.Rows.Count; j++)
                                     {
                                         dtColumnDetail.Rows.Add(dtDetail.Rows[j].ItemArray);
                                     }
