@@ -98,10 +98,11 @@ namespace dbProfile.Tests
         }
 
         /// <summary>
-        /// Answers a message box by setting its result, which ends its modal loop.
+        /// Answers a message box with the result given; other dialogs are left alone.
         /// </summary>
         public static bool Answer(Form dialog, DialogResult result)
         {
+            if (dialog.GetType().Name != "MessageBoxForm") { return false; }
             dialog.DialogResult = result;
             dialog.Close();
             return true;
@@ -127,7 +128,7 @@ namespace dbProfile.Tests
         /// </summary>
         public static bool ChooseFile(Form dialog, string fileName)
         {
-            Control nameBox = All(dialog).First(c => c is ComboBox && c.Visible && c.Enabled);
+            Control nameBox = All(dialog).OfType<ComboBox>().First(c => c.Visible && c.DropDownStyle == ComboBoxStyle.DropDown);
             nameBox.Text = fileName;
             All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open").PerformClick();
             return true;
