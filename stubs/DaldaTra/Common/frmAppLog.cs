@@ -43,12 +43,14 @@ namespace DaldaTra.Common
         private System.Windows.Forms.Label lblSearch;
         private System.Windows.Forms.TextBox txtSearch;
         private System.Windows.Forms.DataGridView dgvLog;
+        private System.Windows.Forms.Button btnClose;
 
         private void InitializeComponent()
         {
             this.lblSearch = new System.Windows.Forms.Label();
             this.txtSearch = new System.Windows.Forms.TextBox();
             this.dgvLog = new System.Windows.Forms.DataGridView();
+            this.btnClose = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // lblSearch
@@ -63,8 +65,17 @@ namespace DaldaTra.Common
             this.txtSearch.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.txtSearch.Location = new System.Drawing.Point(70, 8);
             this.txtSearch.Name = "txtSearch";
-            this.txtSearch.Size = new System.Drawing.Size(710, 21);
+            this.txtSearch.Size = new System.Drawing.Size(620, 21);
             this.txtSearch.TextChanged += new System.EventHandler(this.txtSearch_TextChanged);
+            // 
+            // btnClose
+            // 
+            this.btnClose.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+            this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnClose.Location = new System.Drawing.Point(700, 6);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new System.Drawing.Size(80, 26);
+            this.btnClose.Text = "Close";
             // 
             // dgvLog
             // 
@@ -79,7 +90,9 @@ namespace DaldaTra.Common
             // 
             // frmAppLog
             // 
+            this.CancelButton = this.btnClose;
             this.ClientSize = new System.Drawing.Size(788, 458);
+            this.Controls.Add(this.btnClose);
             this.Controls.Add(this.dgvLog);
             this.Controls.Add(this.txtSearch);
             this.Controls.Add(this.lblSearch);

@@ -71,20 +71,26 @@ namespace DaldaTra.SQLEditor
 
         private void UpdatePosition()
         {
-            int line = txtEditor.GetLineFromCharIndex(txtEditor.SelectionStart);
-            int column = txtEditor.SelectionStart - txtEditor.GetFirstCharIndexFromLine(line);
-            tsslPosition.Text = string.Format("line {0}, column {1}", line + 1, column + 1);
+            tsslPosition.Text = string.Format("line {0}, column {1}", txtEditor.Text.Substring(0, txtEditor.SelectionStart).Count(c => c == '\n') + 1, CaretColumn() + 1);
+        }
+
+        private int CaretColumn()
+        {
+            return txtEditor.SelectionStart - (txtEditor.SelectionStart == 0 ? 0 : txtEditor.Text.LastIndexOf('\n', txtEditor.SelectionStart - 1) + 1);
         }
 
         private void txtEditor_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Tab && e.Modifiers == Keys.None)
             {
-                int line = txtEditor.GetLineFromCharIndex(txtEditor.SelectionStart);
-                int column = txtEditor.SelectionStart - txtEditor.GetFirstCharIndexFromLine(line);
-                txtEditor.SelectedText = usrIsAutoConvertTabsToSpaces ? new string(' ', usrTabSize - (column % Math.Max(usrTabSize, 1))) : "\t";
+                txtEditor.SelectedText = usrIsAutoConvertTabsToSpaces ? new string(' ', usrTabSize - (CaretColumn() % Math.Max(usrTabSize, 1))) : "\t";
                 e.SuppressKeyPress = true;
                 e.Handled = true;
+            }
+            else if (e.KeyCode == Keys.A && e.Modifiers == Keys.Control)
+            {
+                txtEditor.SelectAll();
+                e.SuppressKeyPress = true;
             }
             else if (e.KeyCode == Keys.Space && e.Control && usrDatabase != null)
             {
