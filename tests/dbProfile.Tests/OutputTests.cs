@@ -121,11 +121,12 @@ namespace dbProfile.Tests
                 var log = dialog as frmAppLog;
                 if (log == null) { return AppHarness.Answer(dialog, DialogResult.Yes); }
 
-                // The dialog is shown twice and keeps its search text, "more", in between.
+                // The dialog is shown twice and keeps its search text, this test's folder, in
+                // between: the second showing reads the log again.
                 var grid = AppHarness.All(log).OfType<DataGridView>().Single();
                 var search = AppHarness.All(log).OfType<TextBox>().Single();
-                logRows.Add(grid.Rows.Count);
-                search.Text = search.Text == "more" ? "no such source" : "more";
+                if (search.Text.Length == 0) { search.Text = app.Folder; }
+                else { logRows.Add(grid.Rows.Count); search.Text = "no such source"; }
                 logRows.Add(grid.Rows.Count);
                 log.Close();
                 return true;
@@ -143,7 +144,7 @@ namespace dbProfile.Tests
                 Assert.Null(Steps.Results(form));
             });
 
-            Assert.Equal(new[] { 1, 0, 1, 0 }, logRows);
+            Assert.Equal(new[] { 1, 2, 0 }, logRows);
         }
     }
 }
