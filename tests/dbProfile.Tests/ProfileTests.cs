@@ -141,6 +141,11 @@ namespace dbProfile.Tests
                 Steps.UseDatabase(form, "Data Source=" + app.PathOf("x.db"), "delete from t");
                 Steps.Validate(form);
 
+                // An unclosed quote is the database's to report, not the statement splitter's.
+                Steps.UseDatabase(form, "Data Source=" + app.PathOf("x.db"), "select 'unclosed");
+                Assert.Null(Steps.Validate(form));
+                Assert.Contains("unrecognized token", AppHarness.Get<RichTextBox>(form, "rtbInputColumnsSQLError").Text);
+
                 Steps.UseDatabase(form, "Data Source=" + app.PathOf("missing.db"), "select * from no_such_table");
                 Assert.Null(Steps.Validate(form));
                 var error = AppHarness.Get<RichTextBox>(form, "rtbInputColumnsSQLError");

@@ -85,14 +85,12 @@ namespace DaldaTra.SQL
         #region tokenizer
 
         /// <summary>
-        /// The first word of a statement, lower case, after whitespace and comments; empty when
+        /// The first word of the statement, lower case, after whitespace and comments; empty when
         /// there is none.
         /// </summary>
-        internal static string FirstWord(string text)
+        internal string FirstWord
         {
-            clsSQLObject sqlObject = new clsSQLObject(string.Empty);
-            sqlObject.Tokenize(text);
-            return sqlObject._tokens.Count == 0 || sqlObject._tokens[0].IsQuoted ? string.Empty : sqlObject._tokens[0].Text.ToLower();
+            get { return _tokens.Count == 0 || _tokens[0].IsQuoted ? string.Empty : _tokens[0].Text.ToLower(); }
         }
 
         private static bool IsWordChar(char c)
@@ -102,7 +100,6 @@ namespace DaldaTra.SQL
 
         private void Tokenize(string text)
         {
-            _tokens.Clear();
             int line = 1;
             int i = 0;
 

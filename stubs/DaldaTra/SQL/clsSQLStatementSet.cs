@@ -19,7 +19,7 @@ namespace DaldaTra.SQL
             SQL = text;
             SQLObject = new clsSQLObject(text);
 
-            string firstWord = clsSQLObject.FirstWord(text);
+            string firstWord = SQLObject.FirstWord;
             if (firstWord == "select" || firstWord == "with")
                 Type = SqlStatementTypeEnum.SqlRecordSetReader;
             else if (firstWord == "read")
@@ -84,9 +84,10 @@ namespace DaldaTra.SQL
         private void AddStatement(string text)
         {
             // A statement of only whitespace and comments is dropped.
-            if (clsSQLObject.FirstWord(text).Length > 0)
+            clsSQLStatement statement = new clsSQLStatement(text.Trim());
+            if (statement.SQLObject.FirstWord.Length > 0)
             {
-                _sqlStatements.Add(new clsSQLStatement(text.Trim()));
+                _sqlStatements.Add(statement);
             }
         }
 
