@@ -2055,12 +2055,14 @@ namespace dbProfile
 						profileColumn.StandardDeviation = (profileColumn.CountOfValues == 1) ? 0.0 : Math.Sqrt(profileColumn.SumOfSquaredDifferences / (profileColumn.CountOfValues - 1));
 
 						// Six bins of one standard deviation each from mean - 3 sd to mean + 3 sd, and
-						// DISTRIBUTION_BIN_COUNT equal bins over the same range whose first and last
-						// bins are open-ended. With a standard deviation of 0 the bins stay empty.
+						// DISTRIBUTION_BIN_COUNT equal bins from the column's minimum to its maximum
+						// whose first and last bins are open-ended. With a standard deviation of 0
+						// (the minimum equals the maximum) the bins stay empty.
 						if (profileColumn.StandardDeviation > 0)
 						{
 							var sd = profileColumn.StandardDeviation;
-							var binWidth = 6 * sd / DISTRIBUTION_BIN_COUNT;
+							var min = decimal.ToDouble(profileColumn.MinValueNumber);
+							var binWidth = (decimal.ToDouble(profileColumn.MaxValueNumber) - min) / DISTRIBUTION_BIN_COUNT;
 							profileColumn.DistributionLowerBound = profileColumn.AverageValue - 3 * sd;
 							profileColumn.DistributionUpperBound = profileColumn.AverageValue + 3 * sd;
 
@@ -2069,8 +2071,8 @@ namespace dbProfile
 
 							for (var j = 0; j < DISTRIBUTION_BIN_COUNT; j++)
 								profileColumn.NumericDistribution2.Add(new clsProfileColumnBin(
-									(j == 0) ? double.MinValue : profileColumn.DistributionLowerBound + j * binWidth,
-									(j == DISTRIBUTION_BIN_COUNT - 1) ? double.MaxValue : profileColumn.DistributionLowerBound + (j + 1) * binWidth));
+									(j == 0) ? double.MinValue : min + j * binWidth,
+									(j == DISTRIBUTION_BIN_COUNT - 1) ? double.MaxValue : min + (j + 1) * binWidth));
 
 							foreach (var value in profileColumn.NumericValues)
 							{
@@ -2081,7 +2083,7 @@ namespace dbProfile
 								else
 									profileColumn.NumericDistribution1[Math.Min((int)((value - profileColumn.DistributionLowerBound) / sd), 5)].Count++;
 
-								profileColumn.NumericDistribution2[Math.Max(0, Math.Min((int)Math.Floor((value - profileColumn.DistributionLowerBound) / binWidth), DISTRIBUTION_BIN_COUNT - 1))].Count++;
+								profileColumn.NumericDistribution2[Math.Min((int)Math.Floor((value - min) / binWidth), DISTRIBUTION_BIN_COUNT - 1)].Count++;
 							}
 						}
 					}

@@ -94,7 +94,7 @@ namespace dbProfile.Tests
                 Assert.Equal(4, bins.Skip(3).Take(8).Sum(r => int.Parse(r[1].ToString())));
                 Assert.Equal(4, bins.Skip(11).Sum(r => int.Parse(r[1].ToString())));
                 // The open-ended first bin shows the column's minimum as its start.
-                Assert.Equal("#bin 01: [-3.25 to " + (mean - 3 * sd + 6 * sd / 20).ToString("#,##0.00") + ")", bins[11][0].ToString());
+                Assert.Equal("#bin 01: [-3.25 to " + (-3.25 + (100 + 3.25) / 20).ToString("#,##0.00") + ")", bins[11][0].ToString());
             });
         }
 
