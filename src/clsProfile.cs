@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
+using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 
@@ -1859,10 +1860,10 @@ namespace dbProfile
                                     if (isNumeric)
                                     {
 	                                    // Re-renders the number as text so the digit counts use
-	                                    // the decimal's own form, for example "-12.340" for a
+	                                    // the decimal's own invariant form, "-12.340" for a
 	                                    // decimal with scale 3. The minus sign counts toward the
 	                                    // left-of-decimal digits and the precision.
-	                                    value2 = tempN.ToString();
+	                                    value2 = tempN.ToString(CultureInfo.InvariantCulture);
 
     									// profile decimal numbers - precision, scale, min, max, avg, etc...
 		
@@ -2119,7 +2120,7 @@ namespace dbProfile
 					sql.AppendLine("  ,populated_count = " + ((column.CountOfPopulated == 0) ? "null" : column.CountOfPopulated.ToString()));
 					// Stored as a 0–1 fraction, not a percentage, and the grid's bar multiplies it
 					// by 20. With zero rows it stores 0.
-					sql.AppendLine("  ,populated_percent = " + (((_rowCount1 > 0) ? (decimal)column.CountOfPopulated / _rowCount1 : 0)).ToString());
+					sql.AppendLine("  ,populated_percent = " + (((_rowCount1 > 0) ? (decimal)column.CountOfPopulated / _rowCount1 : 0)).ToString(CultureInfo.InvariantCulture));
 					sql.AppendLine("  ,pattern_A9_count = " + ((column.PatternCountsA9.Count == 0) ? "null" : column.PatternCountsA9.Count.ToString()));
 					sql.AppendLine("  ,pattern_Aa9_count = " + ((column.PatternCountsAa9.Count == 0) ? "null" : column.PatternCountsAa9.Count.ToString()));
 					sql.AppendLine("  ,pattern_X_count = " + ((column.PatternCountsX.Count == 0) ? "null" : column.PatternCountsX.Count.ToString()));
@@ -2143,7 +2144,7 @@ namespace dbProfile
 						sql.AppendLine("  ,distinct_count = " + ((column.DistinctValueCounts.Count == 0) ? "null" : column.DistinctValueCounts.Count.ToString()));
 						// The distinct ratio is null once the cap was hit, because the count is
 						// then incomplete.
-						sql.AppendLine("  ,distinct_percent = " + ((column.CountOfPopulated > 0 && !column.IsDistinctCountMax) ? ((decimal)column.DistinctValueCounts.Count / column.CountOfPopulated).ToString() : "null"));
+						sql.AppendLine("  ,distinct_percent = " + ((column.CountOfPopulated > 0 && !column.IsDistinctCountMax) ? ((decimal)column.DistinctValueCounts.Count / column.CountOfPopulated).ToString(CultureInfo.InvariantCulture) : "null"));
 						sql.AppendLine("  ,is_distinct_max_flg = " + ((column.IsDistinctCountMax) ? "'YES'" : "'no'"));
 						sql.AppendLine("  ,rows_to_distinct_max = " + ((column.RecordsToDistinctMax == 0) ? "null" : column.RecordsToDistinctMax.ToString()));
                     }
@@ -2151,7 +2152,7 @@ namespace dbProfile
 					if (column.isConfigTestDateTime)
 					{
 						sql.AppendLine("  ,datetime_error_count = " + ((column.CountOfErrorsDateTime == 0) ? "null" : column.CountOfErrorsDateTime.ToString()));
-						sql.AppendLine("  ,datetime_percent = " + (column.CountOfPopulated > 0 ? ((decimal)column.CountOfPopulated - (decimal)column.CountOfErrorsDateTime) / (decimal)column.CountOfPopulated : decimal.Zero).ToString());
+						sql.AppendLine("  ,datetime_percent = " + (column.CountOfPopulated > 0 ? ((decimal)column.CountOfPopulated - (decimal)column.CountOfErrorsDateTime) / (decimal)column.CountOfPopulated : decimal.Zero).ToString(CultureInfo.InvariantCulture));
 						// The MaxValue and MinValue sentinels mean no date was seen. In that case
 						// the column is left unset and stays null from the clear.
 						if (column.MinValueDateTime != DateTime.MaxValue) sql.AppendLine("  ,datetime_min_value = " + "'" + column.MinValueDateTime.ToString("yyyy-MM-dd") + "'");
@@ -2161,9 +2162,9 @@ namespace dbProfile
 					if (column.isConfigTestNumeric)
 					{
 						sql.AppendLine("  ,numeric_error_count = " + ((column.CountOfErrorsNumber == 0) ? "null" : column.CountOfErrorsNumber.ToString()));
-						sql.AppendLine("  ,numeric_percent = " + (column.CountOfPopulated > 0 ? ((decimal)column.CountOfPopulated - (decimal)column.CountOfErrorsNumber) / (decimal)column.CountOfPopulated : decimal.Zero).ToString());
-						sql.AppendLine("  ,numeric_min_value = " + ((column.MinValueNumber == decimal.MaxValue) ? "null" : column.MinValueNumber.ToString()));
-						sql.AppendLine("  ,numeric_max_value = " + ((column.MaxValueNumber == decimal.MinValue) ? "null" : column.MaxValueNumber.ToString()));
+						sql.AppendLine("  ,numeric_percent = " + (column.CountOfPopulated > 0 ? ((decimal)column.CountOfPopulated - (decimal)column.CountOfErrorsNumber) / (decimal)column.CountOfPopulated : decimal.Zero).ToString(CultureInfo.InvariantCulture));
+						sql.AppendLine("  ,numeric_min_value = " + ((column.MinValueNumber == decimal.MaxValue) ? "null" : column.MinValueNumber.ToString(CultureInfo.InvariantCulture)));
+						sql.AppendLine("  ,numeric_max_value = " + ((column.MaxValueNumber == decimal.MinValue) ? "null" : column.MaxValueNumber.ToString(CultureInfo.InvariantCulture)));
 						sql.AppendLine("  ,numeric_negative_value_count = " + ((column.CountOfNegative == 0) ? "null" : column.CountOfNegative.ToString()));
 						sql.AppendLine("  ,numeric_zero_value_count = " + ((column.CountOfZero == 0) ? "null" : column.CountOfZero.ToString()));
 						sql.AppendLine("  ,numeric_positive_value_count = " + ((column.CountOfPositive == 0) ? "null" : column.CountOfPositive.ToString()));
@@ -2747,6 +2748,9 @@ namespace dbProfile
 			}
 			finally
 			{
+				// Releases the reader and its connection when reading failed; after a good read
+				// this repeats the Dispose above, which does nothing more.
+				DataReader.Dispose();
 				StatementsClear();
 				// Rewrites the summary row even after success, repeating the update queued in the
 				// try block. On error this is the only write that records the log and the flag.

@@ -7,7 +7,7 @@ namespace dbProfile
 {
     /// <summary>
     /// Progress dialog that runs the profile on the UI thread once shown. It ends with OK when
-    /// Execute returns, and with Cancel on any exception or a user cancel.
+    /// Execute returns, and with Cancel on a shown exception or a user cancel.
     /// </summary>
     public class frmCancelProfile : Form
     {
@@ -61,7 +61,7 @@ namespace dbProfile
             // Stop the timer first. Execute runs on this thread and the handlers pump messages, so
             // a live timer would tick again and start a second run.
             _tmrStartProfile.Enabled = false;
-            // Any exception from Execute ends as Cancel, and its message is not shown here.
+            // Any exception from Execute ends as Cancel, after its message is shown.
             try
             {
                 // Start profiling.
@@ -70,9 +70,10 @@ namespace dbProfile
                 // We're complete, close this dialog out.
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
             }
-            catch
+            catch (Exception ex)
             {
-                // Error profiling, close this dialog out.
+                // Error profiling, show it and close this dialog out.
+                clsAppDbProfile.AppMessageBoxError(ex.Message);
                 this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             }
         }

@@ -23,37 +23,44 @@ namespace dbProfile.Tests
                 "create table sales (id integer, name text, amount real, sold datetime)",
                 "insert into sales values (1, 'pen', 2.5, '2021-03-04 10:00:00'), (2, null, 4.0, '2021-03-05 11:30:00'), (3, 'ink', 10.25, '2022-01-01 00:00:00')");
 
-            app.Run(form =>
+            // A comma decimal separator must not break the SQL that saves the results.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
             {
-                Steps.OpenProfile(form, app.PathOf("sales.dbp"));
-                Steps.UseDatabase(form, connection, "select * from sales");
+                app.Run(form =>
+                {
+                    Steps.OpenProfile(form, app.PathOf("sales.dbp"));
+                    Steps.UseDatabase(form, connection, "select * from sales");
 
-                AppHarness.Call(form, "lnkConnectionValidate_LinkClicked", null, null);
-                var names = AppHarness.Get<sbSQLEditor>(form, "txeSQL").usrDatabase.Names.ToList();
-                Assert.Contains("sales", names);
-                Assert.Contains("amount", names);
+                    AppHarness.Call(form, "lnkConnectionValidate_LinkClicked", null, null);
+                    var names = AppHarness.Get<sbSQLEditor>(form, "txeSQL").usrDatabase.Names.ToList();
+                    Assert.Contains("sales", names);
+                    Assert.Contains("amount", names);
 
-                DataTable columns = Steps.Validate(form);
-                Assert.Equal(new[] { "id", "name", "amount", "sold" }, columns.Rows.Cast<DataRow>().Select(r => r["column\nname"].ToString()));
-                Assert.Equal("System.Int64", columns.Rows[0]["base\ntype"]);
+                    DataTable columns = Steps.Validate(form);
+                    Assert.Equal(new[] { "id", "name", "amount", "sold" }, columns.Rows.Cast<DataRow>().Select(r => r["column\nname"].ToString()));
+                    Assert.Equal("System.Int64", columns.Rows[0]["base\ntype"]);
 
-                Steps.Run(form);
-                Assert.True(clsAppDbProfile.CurrentProfile.IsCompleted);
-                DataTable results = Steps.Results(form);
-                Assert.Equal(4, results.Rows.Count);
-                Assert.Equal(1L, Steps.Row(results, "column", "name")["#db null~count"]);
-                Assert.Equal("numeric (4,2)", Steps.Row(results, "column", "amount")["inferred~type"]);
+                    Steps.Run(form);
+                    Assert.True(clsAppDbProfile.CurrentProfile.IsCompleted);
+                    DataTable results = Steps.Results(form);
+                    Assert.Equal(4, results.Rows.Count);
+                    Assert.Equal(1L, Steps.Row(results, "column", "name")["#db null~count"]);
+                    Assert.Equal("numeric (4,2)", Steps.Row(results, "column", "amount")["inferred~type"]);
 
-                AppHarness.Click(form, "tsbProfileResultsColumnsToggleDetail");
-                Assert.True(AppHarness.Get<ToolStripComboBox>(form, "tscboProfileResultsColumns").Visible);
-                AppHarness.Get<sbDataGridView>(form, "dgvColumns").CurrentCell = AppHarness.Get<sbDataGridView>(form, "dgvColumns")[0, 2];
-                AppHarness.Call(form, "_tmrColumnRowChange_Tick", null, null);
-                AppHarness.Click(form, "tsbProfileResultsColumnDetail2Numeric");
-                var detail = AppHarness.Get<sbDataGridView>(form, "dgvColumnDetail2").DataSource.Rows.Cast<DataRow>().Select(r => r[0].ToString() + "=" + r[1]).ToList();
-                double[] amounts = { 2.5, 4.0, 10.25 };
-                double sd = Math.Sqrt(amounts.Sum(v => Math.Pow(v - amounts.Average(), 2)) / 2);
-                Assert.Contains("04: numeric standard deviation=" + sd.ToString("#,##0.000"), detail);
-            });
+                    AppHarness.Click(form, "tsbProfileResultsColumnsToggleDetail");
+                    Assert.True(AppHarness.Get<ToolStripComboBox>(form, "tscboProfileResultsColumns").Visible);
+                    AppHarness.Get<sbDataGridView>(form, "dgvColumns").CurrentCell = AppHarness.Get<sbDataGridView>(form, "dgvColumns")[0, 2];
+                    AppHarness.Call(form, "_tmrColumnRowChange_Tick", null, null);
+                    AppHarness.Click(form, "tsbProfileResultsColumnDetail2Numeric");
+                    var detail = AppHarness.Get<sbDataGridView>(form, "dgvColumnDetail2").DataSource.Rows.Cast<DataRow>().Select(r => r[0].ToString() + "=" + r[1]).ToList();
+                    double[] amounts = { 2.5, 4.0, 10.25 };
+                    double sd = Math.Sqrt(amounts.Sum(v => Math.Pow(v - amounts.Average(), 2)) / 2);
+                    Assert.Contains("04: numeric standard deviation=" + sd.ToString("#,##0.000"), detail);
+                });
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
 
         [Fact]
