@@ -115,35 +115,35 @@ namespace dbProfile
 
 		private void InitializeProfileTable()
 		{
-			var pattern = new StringBuilder();
+			var sql = new StringBuilder();
 
-			pattern.Append("create table if not exists profile_tb (\n");
-			pattern.Append("  type_tx                        text\n");
-			pattern.Append(" ,connection_tx                  text\n");
-			pattern.Append(" ,sql_tx                         text\n");
-            pattern.Append(" ,file_tx                        text\n");
-			pattern.Append(" ,execution_dt                   text\n");
-			pattern.Append(" ,row_count                      integer\n");
-			pattern.Append(" ,log_tx                         text\n");
-			pattern.Append(" ,error_flg                      text\n");
-			pattern.Append(")");
+			sql.Append("create table if not exists profile_tb (\n");
+			sql.Append("  type_tx                        text\n");
+			sql.Append(" ,connection_tx                  text\n");
+			sql.Append(" ,sql_tx                         text\n");
+            sql.Append(" ,file_tx                        text\n");
+			sql.Append(" ,execution_dt                   text\n");
+			sql.Append(" ,row_count                      integer\n");
+			sql.Append(" ,log_tx                         text\n");
+			sql.Append(" ,error_flg                      text\n");
+			sql.Append(")");
 
 			StatementsClear();
-			StatementsAdd(pattern.ToString());
+			StatementsAdd(sql.ToString());
 			StatementsExecute();
 
 			// alter table to add type_tx column...
-			var isFound = true;
-			// The flag is inverted: isFound ends up true when the column is absent. That state
-			// triggers the alter, which brings profile files created with an older schema up to
-			// date. The same inverted test repeats for each added column below.
+			var isMissing = true;
+			// isMissing stays true when the column is absent. That state triggers the alter, which
+			// brings profile files created with an older schema up to date. The same test repeats
+			// for each added column below.
 			foreach (DataRow row in GetDataTableSchemaOnly("select * from profile_tb").Rows)
 				if (row["ColumnName"].ToString() == "type_tx")
 				{
-					isFound = false;
+					isMissing = false;
 					break;
 				}
-			if (isFound)
+			if (isMissing)
 			{
 				StatementsClear();
 				StatementsAdd("alter table profile_tb add column type_tx text");
@@ -151,14 +151,14 @@ namespace dbProfile
 			}
 
             // alter table to add file_tx column...
-            isFound = true;
+            isMissing = true;
             foreach (DataRow row in GetDataTableSchemaOnly("select * from profile_tb").Rows)
                 if (row["ColumnName"].ToString() == "file_tx")
                 {
-                    isFound = false;
+                    isMissing = false;
                     break;
                 }
-            if (isFound)
+            if (isMissing)
             {
                 StatementsClear();
                 StatementsAdd("alter table profile_tb add column file_tx text");
@@ -168,19 +168,19 @@ namespace dbProfile
             // insert a default (empty) record in profile_tb if it doesn't exist
             if (ExecuteScalar("select count(*) from profile_tb").ToString().Equals("0"))
             {
-                pattern = new StringBuilder();
-                pattern.AppendLine("insert into profile_tb (");
-                pattern.AppendLine("    type_tx");
-                pattern.AppendLine("   ,connection_tx");
-                pattern.AppendLine("   ,sql_tx");
-                pattern.AppendLine("   ,file_tx");
-                pattern.AppendLine("   ,execution_dt");
-                pattern.AppendLine("   ,row_count");
-                pattern.AppendLine("   ,log_tx");
-                pattern.AppendLine("   ,error_flg)");
-                pattern.AppendLine("   values(null,null,null,null,null,null,null,null)");
+                sql = new StringBuilder();
+                sql.AppendLine("insert into profile_tb (");
+                sql.AppendLine("    type_tx");
+                sql.AppendLine("   ,connection_tx");
+                sql.AppendLine("   ,sql_tx");
+                sql.AppendLine("   ,file_tx");
+                sql.AppendLine("   ,execution_dt");
+                sql.AppendLine("   ,row_count");
+                sql.AppendLine("   ,log_tx");
+                sql.AppendLine("   ,error_flg)");
+                sql.AppendLine("   values(null,null,null,null,null,null,null,null)");
                 StatementsClear();
-                StatementsAdd(pattern.ToString());
+                StatementsAdd(sql.ToString());
                 StatementsExecute();
             }
 
@@ -190,68 +190,68 @@ namespace dbProfile
 
 		private void InitializeProfileColumnsTable()
 		{
-			var pattern = new StringBuilder();
+			var sql = new StringBuilder();
 
-            pattern.AppendLine("create table if not exists profile_columns_tb (");
-            pattern.AppendLine(" column_id                   integer primary key");
-            pattern.AppendLine(",column_name                 text");
-            pattern.AppendLine(",base_type                   text");
-            pattern.AppendLine(",cfg_is_include_flg                 text");
-            pattern.AppendLine(",cfg_is_analyze_distinct_flg        text");
-            pattern.AppendLine(",cfg_is_analyze_string_flg          text");
-            pattern.AppendLine(",cfg_is_test_datetime_flg           text");
-            pattern.AppendLine(",cfg_test_datetime_format           text");
-            pattern.AppendLine(",cfg_is_test_numeric_flg            text");
-            pattern.AppendLine(",inferred_type               text");
-            pattern.AppendLine(",row_count                   integer");
-            pattern.AppendLine(",null_count                  integer");
-            pattern.AppendLine(",empty_count                 integer");
-            pattern.AppendLine(",blank_count                 integer");
-            pattern.AppendLine(",populated_count             integer");
-            pattern.AppendLine(",populated_percent           real");
-            pattern.AppendLine(",datetime_error_count        integer");
-            pattern.AppendLine(",datetime_percent            real");
-            pattern.AppendLine(",datetime_min_value          text");
-            pattern.AppendLine(",datetime_max_value          text");
-            pattern.AppendLine(",numeric_error_count         integer");
-            pattern.AppendLine(",numeric_percent             real");
-            pattern.AppendLine(",distinct_count              integer");
-            pattern.AppendLine(",distinct_percent            real");
-            pattern.AppendLine(",is_distinct_max_flg         text");
-            pattern.AppendLine(",rows_to_distinct_max        integer");
-            pattern.AppendLine(",pattern_A9_count            integer");
-            pattern.AppendLine(",is_pattern_A9_count_max_flg text");
-            pattern.AppendLine(",pattern_Aa9_count            integer");
-            pattern.AppendLine(",is_pattern_Aa9_count_max_flg text");
-            pattern.AppendLine(",pattern_X_count             integer");
-            pattern.AppendLine(",is_pattern_X_count_max_flg  text");
-            pattern.AppendLine(",length_trimmed_count            integer");
-            pattern.AppendLine(",is_length_trimmed_count_max_flg text");
-            pattern.AppendLine(",leading_whitespace_count    integer");
-            pattern.AppendLine(",trailing_whitespace_count   integer");
-            pattern.AppendLine(",low_character_count         integer");
-            pattern.AppendLine(",high_character_count        integer");
-            pattern.AppendLine(",string_max_len              integer");
-            pattern.AppendLine(",numeric_min_value            integer");
-            pattern.AppendLine(",numeric_max_value            integer");
-            pattern.AppendLine(",numeric_negative_value_count integer");
-            pattern.AppendLine(",numeric_zero_value_count     integer");
-            pattern.AppendLine(",numeric_positive_value_count integer");
-            pattern.AppendLine(")");
+            sql.AppendLine("create table if not exists profile_columns_tb (");
+            sql.AppendLine(" column_id                   integer primary key");
+            sql.AppendLine(",column_name                 text");
+            sql.AppendLine(",base_type                   text");
+            sql.AppendLine(",cfg_is_include_flg                 text");
+            sql.AppendLine(",cfg_is_analyze_distinct_flg        text");
+            sql.AppendLine(",cfg_is_analyze_string_flg          text");
+            sql.AppendLine(",cfg_is_test_datetime_flg           text");
+            sql.AppendLine(",cfg_test_datetime_format           text");
+            sql.AppendLine(",cfg_is_test_numeric_flg            text");
+            sql.AppendLine(",inferred_type               text");
+            sql.AppendLine(",row_count                   integer");
+            sql.AppendLine(",null_count                  integer");
+            sql.AppendLine(",empty_count                 integer");
+            sql.AppendLine(",blank_count                 integer");
+            sql.AppendLine(",populated_count             integer");
+            sql.AppendLine(",populated_percent           real");
+            sql.AppendLine(",datetime_error_count        integer");
+            sql.AppendLine(",datetime_percent            real");
+            sql.AppendLine(",datetime_min_value          text");
+            sql.AppendLine(",datetime_max_value          text");
+            sql.AppendLine(",numeric_error_count         integer");
+            sql.AppendLine(",numeric_percent             real");
+            sql.AppendLine(",distinct_count              integer");
+            sql.AppendLine(",distinct_percent            real");
+            sql.AppendLine(",is_distinct_max_flg         text");
+            sql.AppendLine(",rows_to_distinct_max        integer");
+            sql.AppendLine(",pattern_A9_count            integer");
+            sql.AppendLine(",is_pattern_A9_count_max_flg text");
+            sql.AppendLine(",pattern_Aa9_count            integer");
+            sql.AppendLine(",is_pattern_Aa9_count_max_flg text");
+            sql.AppendLine(",pattern_X_count             integer");
+            sql.AppendLine(",is_pattern_X_count_max_flg  text");
+            sql.AppendLine(",length_trimmed_count            integer");
+            sql.AppendLine(",is_length_trimmed_count_max_flg text");
+            sql.AppendLine(",leading_whitespace_count    integer");
+            sql.AppendLine(",trailing_whitespace_count   integer");
+            sql.AppendLine(",low_character_count         integer");
+            sql.AppendLine(",high_character_count        integer");
+            sql.AppendLine(",string_max_len              integer");
+            sql.AppendLine(",numeric_min_value            integer");
+            sql.AppendLine(",numeric_max_value            integer");
+            sql.AppendLine(",numeric_negative_value_count integer");
+            sql.AppendLine(",numeric_zero_value_count     integer");
+            sql.AppendLine(",numeric_positive_value_count integer");
+            sql.AppendLine(")");
 
 			StatementsClear();
-			StatementsAdd(pattern.ToString());
+			StatementsAdd(sql.ToString());
 			StatementsExecute();
 
 			// alter table to add pattern_Aa9_count column...
-			var isFound = true;
+			var isMissing = true;
 			foreach (DataRow row in GetDataTableSchemaOnly("select * from profile_columns_tb").Rows)
 				if (row["ColumnName"].ToString() == "pattern_Aa9_count")
 				{
-					isFound = false;
+					isMissing = false;
 					break;
 				}
-			if (isFound)
+			if (isMissing)
 			{
 				StatementsClear();
 				StatementsAdd("alter table profile_columns_tb add column pattern_Aa9_count integer");
@@ -259,14 +259,14 @@ namespace dbProfile
 			}
 
 			// alter table to add is_pattern_Aa9_count_max_flg column...
-			isFound = true;
+			isMissing = true;
 			foreach (DataRow row in GetDataTableSchemaOnly("select * from profile_columns_tb").Rows)
 				if (row["ColumnName"].ToString() == "is_pattern_Aa9_count_max_flg")
 				{
-					isFound = false;
+					isMissing = false;
 					break;
 				}
-			if (isFound)
+			if (isMissing)
 			{
 				StatementsClear();
 				StatementsAdd("alter table profile_columns_tb add column is_pattern_Aa9_count_max_flg text");
@@ -274,14 +274,14 @@ namespace dbProfile
 			}
 
 				// alter table to add datetime_min_value column...
-			isFound = true;
+			isMissing = true;
 			foreach (DataRow row in GetDataTableSchemaOnly("select * from profile_columns_tb").Rows)
 				if (row["ColumnName"].ToString() == "datetime_min_value")
 				{
-					isFound = false;
+					isMissing = false;
 					break;
 				}
-			if (isFound)
+			if (isMissing)
 			{
 				StatementsClear();
 				StatementsAdd("alter table profile_columns_tb add column datetime_min_value text");
@@ -289,14 +289,14 @@ namespace dbProfile
 			}
 
 			// alter table to add datetime_max_value column...
-			isFound = true;
+			isMissing = true;
 			foreach (DataRow row in GetDataTableSchemaOnly("select * from profile_columns_tb").Rows)
 				if (row["ColumnName"].ToString() == "datetime_max_value")
 				{
-					isFound = false;
+					isMissing = false;
 					break;
 				}
-			if (isFound)
+			if (isMissing)
 			{
 				StatementsClear();
 				StatementsAdd("alter table profile_columns_tb add column datetime_max_value text");
@@ -305,45 +305,45 @@ namespace dbProfile
 
             // This update is only built and stored here. It runs later from Clear. It resets
             // result columns only and leaves the cfg_* settings and column names intact.
-            pattern = new StringBuilder();
-            pattern.AppendLine("update profile_columns_tb set");
-            pattern.AppendLine("   inferred_type = null");
-            pattern.AppendLine("  ,row_count = null");
-            pattern.AppendLine("  ,null_count = null");
-            pattern.AppendLine("  ,empty_count = null");
-            pattern.AppendLine("  ,blank_count = null");
-            pattern.AppendLine("  ,populated_count = null");
-            pattern.AppendLine("  ,populated_percent = null");
-            pattern.AppendLine("  ,datetime_error_count = null");
-            pattern.AppendLine("  ,datetime_percent = null");
-			pattern.AppendLine("  ,datetime_min_value = null");
-			pattern.AppendLine("  ,datetime_max_value = null");
-			pattern.AppendLine("  ,numeric_error_count = null");
-            pattern.AppendLine("  ,numeric_percent = null");
-            pattern.AppendLine("  ,distinct_count = null");
-            pattern.AppendLine("  ,distinct_percent = null");
-            pattern.AppendLine("  ,is_distinct_max_flg = null");
-            pattern.AppendLine("  ,rows_to_distinct_max = null");
-            pattern.AppendLine("  ,pattern_A9_count = null");
-            pattern.AppendLine("  ,is_pattern_A9_count_max_flg = null");
-			pattern.AppendLine("  ,pattern_Aa9_count = null");
-			pattern.AppendLine("  ,is_pattern_Aa9_count_max_flg = null");
-			pattern.AppendLine("  ,pattern_X_count = null");
-            pattern.AppendLine("  ,is_pattern_X_count_max_flg = null");
-            pattern.AppendLine("  ,length_trimmed_count = null");
-			pattern.AppendLine("  ,is_length_trimmed_count_max_flg = null");
-			pattern.AppendLine("  ,leading_whitespace_count = null");
-            pattern.AppendLine("  ,trailing_whitespace_count = null");
-            pattern.AppendLine("  ,low_character_count = null");
-            pattern.AppendLine("  ,high_character_count = null");
-            pattern.AppendLine("  ,string_max_len = null");
-			pattern.AppendLine("  ,numeric_min_value            = null");
-			pattern.AppendLine("  ,numeric_max_value            = null");
-			pattern.AppendLine("  ,numeric_negative_value_count = null");
-			pattern.AppendLine("  ,numeric_zero_value_count     = null");
-			pattern.AppendLine("  ,numeric_positive_value_count = null");
+            sql = new StringBuilder();
+            sql.AppendLine("update profile_columns_tb set");
+            sql.AppendLine("   inferred_type = null");
+            sql.AppendLine("  ,row_count = null");
+            sql.AppendLine("  ,null_count = null");
+            sql.AppendLine("  ,empty_count = null");
+            sql.AppendLine("  ,blank_count = null");
+            sql.AppendLine("  ,populated_count = null");
+            sql.AppendLine("  ,populated_percent = null");
+            sql.AppendLine("  ,datetime_error_count = null");
+            sql.AppendLine("  ,datetime_percent = null");
+			sql.AppendLine("  ,datetime_min_value = null");
+			sql.AppendLine("  ,datetime_max_value = null");
+			sql.AppendLine("  ,numeric_error_count = null");
+            sql.AppendLine("  ,numeric_percent = null");
+            sql.AppendLine("  ,distinct_count = null");
+            sql.AppendLine("  ,distinct_percent = null");
+            sql.AppendLine("  ,is_distinct_max_flg = null");
+            sql.AppendLine("  ,rows_to_distinct_max = null");
+            sql.AppendLine("  ,pattern_A9_count = null");
+            sql.AppendLine("  ,is_pattern_A9_count_max_flg = null");
+			sql.AppendLine("  ,pattern_Aa9_count = null");
+			sql.AppendLine("  ,is_pattern_Aa9_count_max_flg = null");
+			sql.AppendLine("  ,pattern_X_count = null");
+            sql.AppendLine("  ,is_pattern_X_count_max_flg = null");
+            sql.AppendLine("  ,length_trimmed_count = null");
+			sql.AppendLine("  ,is_length_trimmed_count_max_flg = null");
+			sql.AppendLine("  ,leading_whitespace_count = null");
+            sql.AppendLine("  ,trailing_whitespace_count = null");
+            sql.AppendLine("  ,low_character_count = null");
+            sql.AppendLine("  ,high_character_count = null");
+            sql.AppendLine("  ,string_max_len = null");
+			sql.AppendLine("  ,numeric_min_value            = null");
+			sql.AppendLine("  ,numeric_max_value            = null");
+			sql.AppendLine("  ,numeric_negative_value_count = null");
+			sql.AppendLine("  ,numeric_zero_value_count     = null");
+			sql.AppendLine("  ,numeric_positive_value_count = null");
 
-			_sqlClearProfileColumnsTbResultCols = pattern.ToString();
+			_sqlClearProfileColumnsTbResultCols = sql.ToString();
         }
 
 		#endregion
@@ -716,7 +716,6 @@ namespace dbProfile
 			// Throws IndexOutOfRange when no row has this column_id. All the column-detail methods
 			// assume the index exists.
 			var columnName = dt.Rows[0]["column_name"].ToString();
-		    var _ = dt.Rows[0]["cfg_is_include_flg"].ToString().Equals("Y");
 		    var isDistinct = dt.Rows[0]["cfg_is_analyze_distinct_flg"].ToString().Equals("Y");
 		    var isString = dt.Rows[0]["cfg_is_analyze_string_flg"].ToString().Equals("Y");
 		    var isDateTime = dt.Rows[0]["cfg_is_test_datetime_flg"].ToString().Equals("Y");
@@ -847,7 +846,7 @@ namespace dbProfile
 				// Starts at 0, which matches no numeric or datetime key, so the first row always
 				// writes a header. In this method every group, including the first, is preceded by
 				// a blank row.
-				var lastTypeCode = 00;
+				var lastTypeCode = 0;
 
 				dt2.BeginLoadData();
 				foreach (DataRow dr in dt3.Rows)
@@ -916,7 +915,7 @@ namespace dbProfile
 
 				var dt3 = GetDataTable(sql.ToString());
 
-				var lastTypeCode = 00;
+				var lastTypeCode = 0;
 
 				dt2.BeginLoadData();
 				foreach (DataRow dr in dt3.Rows)
@@ -1037,7 +1036,7 @@ namespace dbProfile
 
 				var dt3 = GetDataTable(sql.ToString());
 
-				var lastTypeCode = 00;
+				var lastTypeCode = 0;
 				// Suppresses the blank separator before the first group, so the table does not
 				// start with an empty row.
 				var isFirstPass = true;
@@ -1139,7 +1138,7 @@ namespace dbProfile
 
 				var dt3 = GetDataTable(sql.ToString());
 
-				var lastTypeCode = 00;
+				var lastTypeCode = 0;
 				var isFirstPass = true;
 
 				dt2.BeginLoadData();
@@ -1636,8 +1635,8 @@ namespace dbProfile
 			// instead.
 			var englishCulture = new System.Globalization.CultureInfo("en-US");
 
-			string value1;
-			string value2;
+			string untrimmedValue;
+			string trimmedValue;
 
             decimal tempN;
 	        DateTime tempD;
@@ -1708,28 +1707,28 @@ namespace dbProfile
                             profileColumn.CountOfNulls++;
                         else
                         {
-                            value1 = DataReader[profileColumn.Index].ToString();
-                            value2 = value1.Trim();
+                            untrimmedValue = DataReader[profileColumn.Index].ToString();
+                            trimmedValue = untrimmedValue.Trim();
 
                             if (profileColumn.IsBaseColumnDataTypeNumeric)
                             {
                                 // double is supplied by MSSQL when data type is decimal
                                 // sqlite also attempts to convert to an exponential form anything with greater than 10 significant digits, ...
-                                if (value2.Contains("E"))
+                                if (trimmedValue.Contains("E"))
                                 {
-                                    value2 = decimal.Parse(value2, System.Globalization.NumberStyles.Float).ToString();
-                                    value1 = value2;
+                                    trimmedValue = decimal.Parse(trimmedValue, System.Globalization.NumberStyles.Float).ToString();
+                                    untrimmedValue = trimmedValue;
                                 }
                             }
 
                             //// empty...
 
-				            if (value2.Length == 0)
+				            if (trimmedValue.Length == 0)
 					        {
 						            // Whitespace-only values count as blank, and zero-length
 						            // values count as empty. Neither counts as populated or goes
 						            // through any later analysis.
-						            if (value1.Length > 0)
+						            if (untrimmedValue.Length > 0)
 							            profileColumn.CountOfBlank += 1;
 						            else
 							            profileColumn.CountOfEmpty += 1;
@@ -1743,7 +1742,7 @@ namespace dbProfile
 
 						        //// super long value, no large enough for data type...
 
-						        if (value2.Length > MAX_LOG_FIELD_LEN)
+						        if (trimmedValue.Length > MAX_LOG_FIELD_LEN)
 						        {
 							        profileColumn.CountOfOther += 1;
 							        profileColumn.CountOfErrorsDateTime += 1;
@@ -1756,7 +1755,7 @@ namespace dbProfile
 							        if (profileColumn.isConfigAnalyzeDistinct)
 								        if (!profileColumn.IsDistinctCountMax)
                                         {
-    										profileColumn.AddUpdateDistinctValueCounts(value2);
+    										profileColumn.AddUpdateDistinctValueCounts(trimmedValue);
 
 	                                        // The count is tested for equality right after each
 	                                        // add. The flag trips on the add that makes the
@@ -1772,8 +1771,8 @@ namespace dbProfile
 						            ////	max string length...
 
 						            if (profileColumn.isConfigAnalyzeString)
-							            if (value2.Length > profileColumn.MaxStringLength)
-								            profileColumn.MaxStringLength = value2.Length;
+							            if (trimmedValue.Length > profileColumn.MaxStringLength)
+								            profileColumn.MaxStringLength = trimmedValue.Length;
 
 						            ////	update pattern counts...
 
@@ -1781,21 +1780,21 @@ namespace dbProfile
 						            {
 							            if (!profileColumn.IsPatternCountMaxX)
 							            {
-								            profileColumn.AddUpdatePatternCountsX(value2);
+								            profileColumn.AddUpdatePatternCountsX(trimmedValue);
 								            if (profileColumn.PatternCountsX.Count == MAX_PATTERN_COUNT)
 									            profileColumn.IsPatternCountMaxX = true;
 							            }
 
 							            if (!profileColumn.IsPatternCountMaxA9)
 							            {
-								            profileColumn.AddUpdatePatternCountsA9(value2);
+								            profileColumn.AddUpdatePatternCountsA9(trimmedValue);
 								            if (profileColumn.PatternCountsA9.Count == MAX_PATTERN_COUNT)
 									            profileColumn.IsPatternCountMaxA9 = true;
 							            }
 
 							            if (!profileColumn.IsPatternCountMaxAa9)
 							            {
-								            profileColumn.AddUpdatePatternCountsAa9(value2);
+								            profileColumn.AddUpdatePatternCountsAa9(trimmedValue);
 								            if (profileColumn.PatternCountsAa9.Count == MAX_PATTERN_COUNT)
 									            profileColumn.IsPatternCountMaxAa9 = true;
 							            }
@@ -1806,7 +1805,7 @@ namespace dbProfile
 						            if (profileColumn.isConfigAnalyzeString)
 							            if (!profileColumn.IsTrimmedLengthCountMax)
 							            {
-								            profileColumn.AddUpdateTrimmedLengthCounts(value2);
+								            profileColumn.AddUpdateTrimmedLengthCounts(trimmedValue);
 
 								            if (profileColumn.TrimmedLengthCounts.Count == MAX_TRIMMED_LEN_COUNT)
 									            profileColumn.IsTrimmedLengthCountMax = true;
@@ -1816,9 +1815,9 @@ namespace dbProfile
 
 						            if (profileColumn.isConfigAnalyzeString)
 						            {
-							            for (var j = 0; j < value2.Length; j++)
+							            for (var j = 0; j < trimmedValue.Length; j++)
 							            {
-								            profileColumn.AddUpdateCharCounts(value2[j]);
+								            profileColumn.AddUpdateCharCounts(trimmedValue[j]);
 							            }
 						            }
 
@@ -1826,13 +1825,13 @@ namespace dbProfile
 
                                     if (profileColumn.isConfigAnalyzeString)
     						        {	
-                                        // Tests the untrimmed value1. Trimming removed the
-                                        // whitespace from value2, and value1 is non-empty here
-                                        // because value2 is non-empty.
-                                        if (char.IsWhiteSpace(value1[0]))
+                                        // Tests untrimmedValue. Trimming removed the whitespace
+                                        // from trimmedValue, and untrimmedValue is non-empty here
+                                        // because trimmedValue is non-empty.
+                                        if (char.IsWhiteSpace(untrimmedValue[0]))
 									        profileColumn.CountOfLeadingWhiteSpace += 1;
 
-								        if (char.IsWhiteSpace(value1[value1.Length - 1]))
+								        if (char.IsWhiteSpace(untrimmedValue[untrimmedValue.Length - 1]))
 									        profileColumn.CountOfTrailingWhiteSpace += 1;
 							        }
 
@@ -1846,13 +1845,13 @@ namespace dbProfile
                                         // A column whose base type is numeric uses Parse, not
                                         // TryParse. A value that will not parse throws and aborts
                                         // the run.
-                                        tempN = decimal.Parse(value2);
+                                        tempN = decimal.Parse(trimmedValue);
                                     }
                                     else
                                     {
                                         if (profileColumn.isConfigTestNumeric)
                                         {
-                                            isNumeric = decimal.TryParse(value2, out tempN);
+                                            isNumeric = decimal.TryParse(trimmedValue, out tempN);
                                             if (!isNumeric) { profileColumn.CountOfErrorsNumber++; }
                                         }
                                     }
@@ -1863,11 +1862,11 @@ namespace dbProfile
 	                                    // the decimal's own invariant form, "-12.340" for a
 	                                    // decimal with scale 3. The minus sign counts toward the
 	                                    // left-of-decimal digits and the precision.
-	                                    value2 = tempN.ToString(CultureInfo.InvariantCulture);
+	                                    trimmedValue = tempN.ToString(CultureInfo.InvariantCulture);
 
     									// profile decimal numbers - precision, scale, min, max, avg, etc...
 		
-	    								var indexOfDecimalPoint = value2.IndexOf('.');
+	    								var indexOfDecimalPoint = trimmedValue.IndexOf('.');
 
 		    							if (!profileColumn.IsFloat && indexOfDecimalPoint >= 0)
 			    							profileColumn.IsFloat = true;
@@ -1877,7 +1876,7 @@ namespace dbProfile
 
 						    			if (indexOfDecimalPoint == -1)
 							    		{
-								    		leftOfDecimal = value2.Length;
+								    		leftOfDecimal = trimmedValue.Length;
 									    	rightOfDecimal = 0;
 		    							}
 			    						else
@@ -1886,7 +1885,7 @@ namespace dbProfile
 						    				// Example: for "123.45" the point is at index 3, so
 						    				// there are 3 digits on the left and (6-1)-3 = 2 on
 						    				// the right.
-						    				rightOfDecimal = (value2.Length - 1) - indexOfDecimalPoint;
+						    				rightOfDecimal = (trimmedValue.Length - 1) - indexOfDecimalPoint;
 							    		}
 
 							        	if (leftOfDecimal > profileColumn.MaxNumericDigitsToLeftOfDecimal)
@@ -1895,7 +1894,7 @@ namespace dbProfile
         								if (rightOfDecimal > profileColumn.MaxNumericDigitsToRightOfDecimal)
 	        								profileColumn.MaxNumericDigitsToRightOfDecimal = rightOfDecimal;
 
-					        			var numericPrecision = value2.Length;
+					        			var numericPrecision = trimmedValue.Length;
 						        		var numericScale = 0;
 
 							        	if (indexOfDecimalPoint >= 0)
@@ -1948,11 +1947,11 @@ namespace dbProfile
                                         {
                                             if (profileColumn.ConfigIsTestDateTimeFormatDefined)
                                             {
-                                                isDateTime = DateTime.TryParseExact(value2, profileColumn.ConfigTestDateTimeFormat, englishCulture, System.Globalization.DateTimeStyles.None, out tempD);
+                                                isDateTime = DateTime.TryParseExact(trimmedValue, profileColumn.ConfigTestDateTimeFormat, englishCulture, System.Globalization.DateTimeStyles.None, out tempD);
                                             }
                                             else
                                             {
-                                                isDateTime = DateTime.TryParse(value2, out tempD);
+                                                isDateTime = DateTime.TryParse(trimmedValue, out tempD);
                                             }
 
                                             if (!isDateTime) { profileColumn.CountOfErrorsDateTime++; }
@@ -2214,7 +2213,7 @@ namespace dbProfile
 						sortKey.Append(column.DistinctValueCounts[val].ToString().PadLeft(12));
 						// NUL characters are replaced with visible text before the value is
 						// embedded in SQL text.
-						sortKey.Append(val.Replace(Convert.ToChar(0).ToString(), "{0x0 (NUL CHAR)}"));
+						sortKey.Append(val.Replace("\0", "{0x0 (NUL CHAR)}"));
 						ary[sortKeyOrdinal++] = sortKey.ToString();
 					}
 
@@ -2249,7 +2248,7 @@ namespace dbProfile
 					{
 						sortKey.Clear();
 						sortKey.Append(column.PatternCountsA9[val].ToString().PadLeft(12));
-						sortKey.Append(val.Replace(Convert.ToChar(0).ToString(), "{0x0 (NUL CHAR)}"));
+						sortKey.Append(val.Replace("\0", "{0x0 (NUL CHAR)}"));
 						ary[sortKeyOrdinal++] = sortKey.ToString();
 					}
 
@@ -2282,7 +2281,7 @@ namespace dbProfile
 					{
 						sortKey.Clear();
 						sortKey.Append(column.PatternCountsAa9[val].ToString().PadLeft(12));
-						sortKey.Append(val.Replace(Convert.ToChar(0).ToString(), "{0x0 (NUL CHAR)}"));
+						sortKey.Append(val.Replace("\0", "{0x0 (NUL CHAR)}"));
 						ary[sortKeyOrdinal++] = sortKey.ToString();
 					}
 
@@ -2315,7 +2314,7 @@ namespace dbProfile
 					{
 						sortKey.Clear();
 						sortKey.Append(column.PatternCountsX[val].ToString().PadLeft(12));
-						sortKey.Append(val.Replace(Convert.ToChar(0).ToString(), "{0x0 (NUL CHAR)}"));
+						sortKey.Append(val.Replace("\0", "{0x0 (NUL CHAR)}"));
 						ary[sortKeyOrdinal++] = sortKey.ToString();
 					}
 
@@ -2376,17 +2375,17 @@ namespace dbProfile
 						else
 							desc = ((int)val).ToString();
 
-                        string deschigh = string.Empty;
+                        string lowHighPrefix = string.Empty;
                         // Characters below 32 and above 127 are flagged low or high. 32 through
                         // 127 get no prefix.
-                        if (val < 32) deschigh = "low ";
-                        else if (val > 127) deschigh = "high ";
+                        if (val < 32) lowHighPrefix = "low ";
+                        else if (val > 127) lowHighPrefix = "high ";
 
 						StatementsAdd(string.Format(
 							prefix,
 							KEY_CHAR_COUNT,
 							"'char count'",
-							string.Format("'{0}char {1} {2}'", deschigh, desc, CharToString(val).Replace("'", "''")),
+							string.Format("'{0}char {1} {2}'", lowHighPrefix, desc, CharToString(val).Replace("'", "''")),
 							column.CharCounts[val],
 							BuildBarGraph(column.CharCounts[val], graphScaleFactor)));
 					}
@@ -2488,7 +2487,7 @@ namespace dbProfile
 
 						for (var j = 0; j < column.NumericDistribution1.Count; j++)
 						{
-							var desc2 = String.Empty;
+							var binLabel = String.Empty;
 
 							// Bin labels assume exactly six inner bins. Any index past 5 gets an
 							// empty prefix, and the label text then begins with "[" without its
@@ -2496,22 +2495,22 @@ namespace dbProfile
 							switch (j)
 							{
 								case 0:
-									desc2 = "'bin 01: -3 stdev: ";
+									binLabel = "'bin 01: -3 stdev: ";
 									break;
 								case 1:
-									desc2 = "'bin 02: -2 stdev: ";
+									binLabel = "'bin 02: -2 stdev: ";
 									break;
 								case 2:
-									desc2 = "'bin 03: -1 stdev: ";
+									binLabel = "'bin 03: -1 stdev: ";
 									break;
 								case 3:
-									desc2 = "'bin 04: +1 stdev: ";
+									binLabel = "'bin 04: +1 stdev: ";
 									break;
 								case 4:
-									desc2 = "'bin 05: +2 stdev: ";
+									binLabel = "'bin 05: +2 stdev: ";
 									break;
 								case 5:
-									desc2 = "'bin 06: +3 stdev: ";
+									binLabel = "'bin 06: +3 stdev: ";
 									break;
 							}
 
@@ -2519,7 +2518,7 @@ namespace dbProfile
 								prefix,
 								KEY_NUMERIC_DISTRIBUTION_STDEV_1,
 								"'std deviation distribution'",
-								desc2 + "[" + Math.Round(column.NumericDistribution1[j].Start, column.MaxNumericScale + 1).ToString(averageFormat) + " to " + Math.Round(column.NumericDistribution1[j].End, column.MaxNumericScale + 1).ToString(averageFormat) + ")'",
+								binLabel + "[" + Math.Round(column.NumericDistribution1[j].Start, column.MaxNumericScale + 1).ToString(averageFormat) + " to " + Math.Round(column.NumericDistribution1[j].End, column.MaxNumericScale + 1).ToString(averageFormat) + ")'",
 								column.NumericDistribution1[j].Count,
 								BuildBarGraph(column.NumericDistribution1[j].Count, graphScaleFactor)));
 						}
@@ -2828,10 +2827,6 @@ namespace dbProfile
 				_cmd.CommandText = sql;
 				return _cmd.ExecuteScalar();
 			}
-			catch
-			{
-				throw;
-			}
 			finally
 			{
 				if (isConnectionOpen) { _con.Close(); }
@@ -2872,10 +2867,6 @@ namespace dbProfile
 				using (var dr = _cmd.ExecuteReader(CommandBehavior.SchemaOnly))
 					dt = dr.GetSchemaTable();
 				return dt;
-			}
-			catch
-			{
-				throw;
 			}
 			finally
 			{
