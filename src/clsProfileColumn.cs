@@ -163,7 +163,7 @@ namespace dbProfile
         // Key is a string that represents the non-letters, non-digits pattern, such as (555)123-4567xyz would be "(XXX)XXX-XXXXXXX"
         private Dictionary<string, int> _patternCountsX = new Dictionary<string, int>();
 
-        private Dictionary<int, int> _trimmedlengthCounts = new Dictionary<int, int>();
+        private Dictionary<int, int> _trimmedLengthCounts = new Dictionary<int, int>();
 
         private Dictionary<string, int> _dateTimeCenturyCounts = new Dictionary<string, int>();
         private Dictionary<string, int> _dateTimeDecadeCounts = new Dictionary<string, int>();
@@ -268,20 +268,20 @@ namespace dbProfile
             // and cuts any size suffix at the first "(". For example "System.Int32" becomes
             // "int32" and "decimal(10, 2)" becomes "decimal". A "(" at position 0 is left in
             // place, so such a name falls through to Other.
-            string typeToUpper = baseColumnType.ToLower();
+            string typeName = baseColumnType.ToLower();
 
-            if (typeToUpper.StartsWith("system.")) {
-                typeToUpper = typeToUpper.Substring(7);
+            if (typeName.StartsWith("system.")) {
+                typeName = typeName.Substring(7);
             }
-            int leftParen = typeToUpper.IndexOf("(");
+            int leftParen = typeName.IndexOf("(");
             if (leftParen > 0) {
-                typeToUpper = typeToUpper.Substring(0, leftParen).TrimEnd();
+                typeName = typeName.Substring(0, leftParen).TrimEnd();
             }
 
             // Only the exact normalised names below are recognised. Any other name, including
             // "boolean", "guid" or "char", maps to Other, and the constructor then leaves the
             // inferred type Unknown.
-            switch (typeToUpper) {
+            switch (typeName) {
 
                 // Some databases return "numeric" instead of ("decimal", "double", "single", "real", or "float")
                 case "numeric":
@@ -531,7 +531,7 @@ namespace dbProfile
             return new string(charArr);
         }
 
-        public Dictionary<int, int> TrimmedLengthCounts { get { return _trimmedlengthCounts; } }
+        public Dictionary<int, int> TrimmedLengthCounts { get { return _trimmedLengthCounts; } }
 
         public void AddUpdateTrimmedLengthCounts(string value)
         {
@@ -542,7 +542,7 @@ namespace dbProfile
             else TrimmedLengthCounts.Add(key, 1);
         }
 
-        public int TrimmedLengthCountsMaxCount { get { return DictionaryMaxCount(_trimmedlengthCounts); } }
+        public int TrimmedLengthCountsMaxCount { get { return DictionaryMaxCount(_trimmedLengthCounts); } }
         
         public Dictionary<string, int> DateTimeCenturyCounts { get { return _dateTimeCenturyCounts; } }
 

@@ -33,7 +33,7 @@ namespace dbProfile
 
         #region Events
 
-        private void frmCancelCompare_Load(object sender,
+        private void frmCancelProfile_Load(object sender,
                                            EventArgs e)
         {
             lblStatus.Text = String.Empty;
@@ -347,7 +347,7 @@ namespace dbProfile
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Hide;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Profiling Data";
-            this.Load += new System.EventHandler(this.frmCancelCompare_Load);
+            this.Load += new System.EventHandler(this.frmCancelProfile_Load);
             this.pnlResults.ResumeLayout(false);
             this.pnlResults.PerformLayout();
             this.ResumeLayout(false);
