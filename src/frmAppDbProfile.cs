@@ -253,11 +253,11 @@ namespace dbProfile
                     {
                         //only certain columns can be modified - the check boxes and the format string
 
-                        if (_dgvProfileColumns.Columns[_dgvProfileColumns.SelectedCells[0].ColumnIndex].Name == @"include" ||
-                            _dgvProfileColumns.Columns[_dgvProfileColumns.SelectedCells[0].ColumnIndex].Name == @"analyze" + '\n' + @"distinct" + '\n' + @"values" ||
-                            _dgvProfileColumns.Columns[_dgvProfileColumns.SelectedCells[0].ColumnIndex].Name == @"analyze" + '\n' + @"numeric" + '\n' + @"values" ||
-                            _dgvProfileColumns.Columns[_dgvProfileColumns.SelectedCells[0].ColumnIndex].Name == @"analyze" + '\n' + @"datetime" + '\n' + @"values" ||
-                            _dgvProfileColumns.Columns[_dgvProfileColumns.SelectedCells[0].ColumnIndex].Name == @"datetime" + '\n' + @"format" + '\n' + @"string")
+                        if (_dgvProfileColumns.Columns[_dgvProfileColumns.SelectedCells[0].ColumnIndex].Name == clsProfile.COLUMN_TBL_CFG_INCLUDE ||
+                            _dgvProfileColumns.Columns[_dgvProfileColumns.SelectedCells[0].ColumnIndex].Name == clsProfile.COLUMN_TBL_CFG_ANALYZE_DISTINCT ||
+                            _dgvProfileColumns.Columns[_dgvProfileColumns.SelectedCells[0].ColumnIndex].Name == clsProfile.COLUMN_TBL_CFG_TEST_NUMERIC ||
+                            _dgvProfileColumns.Columns[_dgvProfileColumns.SelectedCells[0].ColumnIndex].Name == clsProfile.COLUMN_TBL_CFG_TEST_DATETIME ||
+                            _dgvProfileColumns.Columns[_dgvProfileColumns.SelectedCells[0].ColumnIndex].Name == clsProfile.COLUMN_TBL_CFG_TEST_DATETIME_FORMAT)
                         {
                             _dgvProfileColumns.SelectedCells[0].Value = System.Windows.Forms.Clipboard.GetText();
                             _dgvProfileColumns.EndEdit();
@@ -271,13 +271,13 @@ namespace dbProfile
         {
             // check that value is for the include column
 
-            if (_dgvProfileColumns.Columns[e.ColumnIndex].Name != @"include") { return; }
+            if (_dgvProfileColumns.Columns[e.ColumnIndex].Name != clsProfile.COLUMN_TBL_CFG_INCLUDE) { return; }
 
             // The include cell holds a bool. Unchecked rows are greyed, and checked rows take the
             // color of their base type.
-            if (((bool)_dgvProfileColumns[@"include", e.RowIndex].Value) == true)
+            if (((bool)_dgvProfileColumns[clsProfile.COLUMN_TBL_CFG_INCLUDE, e.RowIndex].Value) == true)
             {
-                switch (clsProfileColumn.BaseColumnCatagoryFromString(_dgvProfileColumns.Rows[e.RowIndex].Cells[@"base" + '\n' + @"type"].Value.ToString()))
+                switch (clsProfileColumn.BaseColumnCatagoryFromString(_dgvProfileColumns.Rows[e.RowIndex].Cells[clsProfile.COLUMN_TBL_COL_BASE_TYPE].Value.ToString()))
                 {
                     case ProfileColumnTypeEnum.NumericInteger:
                     case ProfileColumnTypeEnum.NumericReal:
@@ -559,15 +559,15 @@ namespace dbProfile
                 // usrRebuildProfileColumnsFromDataGridView ensures.
                 foreach (DataRow dr in _dgvProfileColumns.DataSource.Rows)
                 {
-                    string columnName = dr[@"column" + '\n' + @"name"].ToString();
+                    string columnName = dr[clsProfile.COLUMN_TBL_COL_NAME].ToString();
 
-                    clsAppDbProfile.CurrentProfile.ProfileColumns[columnName].isConfigIncludeColumn = (bool)dr[@"include"];
+                    clsAppDbProfile.CurrentProfile.ProfileColumns[columnName].isConfigIncludeColumn = (bool)dr[clsProfile.COLUMN_TBL_CFG_INCLUDE];
 
-                    clsAppDbProfile.CurrentProfile.ProfileColumns[columnName].isConfigAnalyzeDistinct = (bool)dr[@"analyze" + '\n' + @"distinct" + '\n' + @"values"];
-                    clsAppDbProfile.CurrentProfile.ProfileColumns[columnName].isConfigAnalyzeString = (bool)dr[@"analyze" + '\n' + @"string" + '\n' + @"values"];
-                    clsAppDbProfile.CurrentProfile.ProfileColumns[columnName].isConfigTestDateTime = (bool)dr[@"analyze" + '\n' + @"datetime" + '\n' + @"values"];
-                    clsAppDbProfile.CurrentProfile.ProfileColumns[columnName].ConfigTestDateTimeFormat = dr[@"datetime" + '\n' + @"format" + '\n' + @"string"].ToString();
-                    clsAppDbProfile.CurrentProfile.ProfileColumns[columnName].isConfigTestNumeric = (bool)dr[@"analyze" + '\n' + @"numeric" + '\n' + @"values"];
+                    clsAppDbProfile.CurrentProfile.ProfileColumns[columnName].isConfigAnalyzeDistinct = (bool)dr[clsProfile.COLUMN_TBL_CFG_ANALYZE_DISTINCT];
+                    clsAppDbProfile.CurrentProfile.ProfileColumns[columnName].isConfigAnalyzeString = (bool)dr[clsProfile.COLUMN_TBL_CFG_ANALYZE_STRING];
+                    clsAppDbProfile.CurrentProfile.ProfileColumns[columnName].isConfigTestDateTime = (bool)dr[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME];
+                    clsAppDbProfile.CurrentProfile.ProfileColumns[columnName].ConfigTestDateTimeFormat = dr[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME_FORMAT].ToString();
+                    clsAppDbProfile.CurrentProfile.ProfileColumns[columnName].isConfigTestNumeric = (bool)dr[clsProfile.COLUMN_TBL_CFG_TEST_NUMERIC];
                 }
             }
 
@@ -857,9 +857,9 @@ namespace dbProfile
 
             //lock certain columns
 
-            _dgvProfileColumns.Columns[@"column" + '\n' + @"id"].ReadOnly = true;
-            _dgvProfileColumns.Columns[@"column" + '\n' + @"name"].ReadOnly = true;
-            _dgvProfileColumns.Columns[@"base" + '\n' + @"type"].ReadOnly = true;
+            _dgvProfileColumns.Columns[clsProfile.COLUMN_TBL_COL_ID].ReadOnly = true;
+            _dgvProfileColumns.Columns[clsProfile.COLUMN_TBL_COL_NAME].ReadOnly = true;
+            _dgvProfileColumns.Columns[clsProfile.COLUMN_TBL_COL_BASE_TYPE].ReadOnly = true;
 
             foreach (DataGridViewColumn column in _dgvProfileColumns.Columns)
             {
@@ -871,7 +871,7 @@ namespace dbProfile
 
             foreach (DataGridViewRow dgvRow in _dgvProfileColumns.Rows)
             {
-                switch (clsProfileColumn.BaseColumnCatagoryFromString(dgvRow.Cells[@"base" + '\n' + @"type"].Value.ToString()))
+                switch (clsProfileColumn.BaseColumnCatagoryFromString(dgvRow.Cells[clsProfile.COLUMN_TBL_COL_BASE_TYPE].Value.ToString()))
                 {
                     case ProfileColumnTypeEnum.NumericInteger:
                     case ProfileColumnTypeEnum.NumericReal:
@@ -1484,9 +1484,9 @@ namespace dbProfile
                 detailDt = clsAppDbProfile.CurrentProfile.ColumnDetailDistinct(row);
                 if (detailDt != null && detailDt.Rows.Count > 0)
                 {
-                    // The heading text says 50, but this grid shows every row that
-                    // ColumnDetailDistinct returns.
-                    dt.Rows.Add(new object[] { @"<h>top " + 50.ToString() + @" distinct values", System.DBNull.Value, System.DBNull.Value });
+                    // The heading shows the capture limit. Execute saves no more rows than that,
+                    // and this grid shows every row that ColumnDetailDistinct returns.
+                    dt.Rows.Add(new object[] { @"<h>top " + clsProfile.MAX_CAPTURE_DISTINCT_VALUE_COUNT.ToString() + @" distinct values", System.DBNull.Value, System.DBNull.Value });
                     foreach (DataRow dr in detailDt.Rows)
                     {
                         dt.Rows.Add(new object[] { @"#" + dr[0]?.ToString(), dr[1], dr[2] });          //manually add row
@@ -1500,7 +1500,7 @@ namespace dbProfile
                 detailDt = clsAppDbProfile.CurrentProfile.ColumnDetailPatternX(row);
                 if (detailDt != null && detailDt.Rows.Count > 0)
                 {
-                    dt.Rows.Add(new object[] { @"<h>top " + 50.ToString() + @" patterns X", System.DBNull.Value, System.DBNull.Value });
+                    dt.Rows.Add(new object[] { @"<h>top " + clsProfile.MAX_CAPTURE_A9_X_PATTERN_COUNT.ToString() + @" patterns X", System.DBNull.Value, System.DBNull.Value });
                     foreach (DataRow dr in detailDt.Rows)
                     {
                         dt.Rows.Add(new object[] { @"#" + dr[0]?.ToString(), dr[1], dr[2]});           //manually add row
@@ -1514,7 +1514,7 @@ namespace dbProfile
                 detailDt = clsAppDbProfile.CurrentProfile.ColumnDetailPatternA9(row);
                 if (detailDt != null && detailDt.Rows.Count > 0)
                 {
-                    dt.Rows.Add(new object[] { @"<h>top " + 50.ToString() + @" patterns A9", System.DBNull.Value, System.DBNull.Value });
+                    dt.Rows.Add(new object[] { @"<h>top " + clsProfile.MAX_CAPTURE_A9_X_PATTERN_COUNT.ToString() + @" patterns A9", System.DBNull.Value, System.DBNull.Value });
                     foreach (DataRow dr in detailDt.Rows)
                     {
                         dt.Rows.Add(new object[] { @"#" + dr[0]?.ToString(), dr[1], dr[2]});          //manually add row
@@ -1528,7 +1528,7 @@ namespace dbProfile
                 detailDt = clsAppDbProfile.CurrentProfile.ColumnDetailPatternAa9(row);
                 if (detailDt != null && detailDt.Rows.Count > 0)
                 {
-                    dt.Rows.Add(new object[] { @"<h>top " + 50.ToString() + @" patterns Aa9", System.DBNull.Value, System.DBNull.Value });
+                    dt.Rows.Add(new object[] { @"<h>top " + clsProfile.MAX_CAPTURE_Aa9_X_PATTERN_COUNT.ToString() + @" patterns Aa9", System.DBNull.Value, System.DBNull.Value });
                     foreach (DataRow dr in detailDt.Rows)
                     {
                         dt.Rows.Add(new object[] { @"#" + dr[0]?.ToString(), dr[1], dr[2]});          //manually add row
@@ -1675,9 +1675,9 @@ namespace dbProfile
         {
             foreach (DataGridViewRow dgvRow in _dgvProfileColumns.Rows)
             {
-                if ((bool)dgvRow.Cells[@"include"].Value == true)
+                if ((bool)dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_INCLUDE].Value == true)
                 {
-                    switch (clsProfileColumn.BaseColumnCatagoryFromString(dgvRow.Cells[@"base" + '\n' + @"type"].Value.ToString()))
+                    switch (clsProfileColumn.BaseColumnCatagoryFromString(dgvRow.Cells[clsProfile.COLUMN_TBL_COL_BASE_TYPE].Value.ToString()))
                     {
                         case ProfileColumnTypeEnum.NumericInteger:
                         case ProfileColumnTypeEnum.NumericReal:
@@ -1731,16 +1731,16 @@ namespace dbProfile
                 //save the state of each column in the columns grid
                 foreach (DataRow dr in _dgvProfileColumns.DataSource.Rows)
                 {
-                    string columnName = dr[@"column" + '\n' + @"name"].ToString();
+                    string columnName = dr[clsProfile.COLUMN_TBL_COL_NAME].ToString();
 
                     clsProfileColumnConfig configItem = new clsProfileColumnConfig();
-                    configItem.isConfigIncludeColumn = (bool)dr[@"include"];
+                    configItem.isConfigIncludeColumn = (bool)dr[clsProfile.COLUMN_TBL_CFG_INCLUDE];
 
-                    configItem.isConfigAnalyzeDistinct = (bool)dr[@"analyze" + '\n' + @"distinct" + '\n' + @"values"];
-                    configItem.isConfigAnalyzeString = (bool)dr[@"analyze" + '\n' + @"string" + '\n' + @"values"];
-                    configItem.isConfigTestDateTime = (bool)dr[@"analyze" + '\n' + @"datetime" + '\n' + @"values"];
-                    configItem.ConfigTestDateTimeFormat = dr[@"datetime" + '\n' + @"format" + '\n' + @"string"].ToString();
-                    configItem.isConfigTestNumeric = (bool)dr[@"analyze" + '\n' + @"numeric" + '\n' + @"values"];
+                    configItem.isConfigAnalyzeDistinct = (bool)dr[clsProfile.COLUMN_TBL_CFG_ANALYZE_DISTINCT];
+                    configItem.isConfigAnalyzeString = (bool)dr[clsProfile.COLUMN_TBL_CFG_ANALYZE_STRING];
+                    configItem.isConfigTestDateTime = (bool)dr[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME];
+                    configItem.ConfigTestDateTimeFormat = dr[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME_FORMAT].ToString();
+                    configItem.isConfigTestNumeric = (bool)dr[clsProfile.COLUMN_TBL_CFG_TEST_NUMERIC];
 
                     configCache.Add(columnName, configItem);
                 }
@@ -1827,49 +1827,49 @@ namespace dbProfile
             {
                 foreach (DataRow dr in _dgvProfileColumns.DataSource.Rows)
                 {
-                    string columnName = dr[@"column" + '\n' + @"name"].ToString();
+                    string columnName = dr[clsProfile.COLUMN_TBL_COL_NAME].ToString();
 
                     // Cached columns get their old settings back. New columns get defaults based
                     // on their base type.
                     if (configCache.ContainsKey(columnName))
                     {
-                        dr[@"include"] = configCache[columnName].isConfigIncludeColumn;
-                        dr[@"analyze" + '\n' + @"distinct" + '\n' + @"values"] = configCache[columnName].isConfigAnalyzeDistinct;
-                        dr[@"analyze" + '\n' + @"string" + '\n' + @"values"] = configCache[columnName].isConfigAnalyzeString;
-                        dr[@"analyze" + '\n' + @"datetime" + '\n' + @"values"] = configCache[columnName].isConfigTestDateTime;
-                        dr[@"datetime" + '\n' + @"format" + '\n' + @"string"] = configCache[columnName].ConfigTestDateTimeFormat;
-                        dr[@"analyze" + '\n' + @"numeric" + '\n' + @"values"] = configCache[columnName].isConfigTestNumeric;
+                        dr[clsProfile.COLUMN_TBL_CFG_INCLUDE] = configCache[columnName].isConfigIncludeColumn;
+                        dr[clsProfile.COLUMN_TBL_CFG_ANALYZE_DISTINCT] = configCache[columnName].isConfigAnalyzeDistinct;
+                        dr[clsProfile.COLUMN_TBL_CFG_ANALYZE_STRING] = configCache[columnName].isConfigAnalyzeString;
+                        dr[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME] = configCache[columnName].isConfigTestDateTime;
+                        dr[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME_FORMAT] = configCache[columnName].ConfigTestDateTimeFormat;
+                        dr[clsProfile.COLUMN_TBL_CFG_TEST_NUMERIC] = configCache[columnName].isConfigTestNumeric;
                     }
                     else
                     {
                         //default settings
-                        dr[@"include"] = true;
-                        dr[@"analyze" + '\n' + @"distinct" + '\n' + @"values"] = true;
-                        dr[@"datetime" + '\n' + @"format" + '\n' + @"string"] = string.Empty;
+                        dr[clsProfile.COLUMN_TBL_CFG_INCLUDE] = true;
+                        dr[clsProfile.COLUMN_TBL_CFG_ANALYZE_DISTINCT] = true;
+                        dr[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME_FORMAT] = string.Empty;
 
-                        switch (clsProfileColumn.BaseColumnCatagoryFromString(dr[@"base" + '\n' + @"type"].ToString()))
+                        switch (clsProfileColumn.BaseColumnCatagoryFromString(dr[clsProfile.COLUMN_TBL_COL_BASE_TYPE].ToString()))
                         {
                             case ProfileColumnTypeEnum.NumericInteger:
                             case ProfileColumnTypeEnum.NumericReal:
-                                dr[@"analyze" + '\n' + @"string" + '\n' + @"values"] = false;
-                                dr[@"analyze" + '\n' + @"datetime" + '\n' + @"values"] = false;
-                                dr[@"analyze" + '\n' + @"numeric" + '\n' + @"values"] = true;
+                                dr[clsProfile.COLUMN_TBL_CFG_ANALYZE_STRING] = false;
+                                dr[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME] = false;
+                                dr[clsProfile.COLUMN_TBL_CFG_TEST_NUMERIC] = true;
                                 break;
                             case ProfileColumnTypeEnum.DateTime:
-                                dr[@"analyze" + '\n' + @"string" + '\n' + @"values"] = false;
-                                dr[@"analyze" + '\n' + @"datetime" + '\n' + @"values"] = true;
-                                dr[@"analyze" + '\n' + @"numeric" + '\n' + @"values"] = false;
+                                dr[clsProfile.COLUMN_TBL_CFG_ANALYZE_STRING] = false;
+                                dr[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME] = true;
+                                dr[clsProfile.COLUMN_TBL_CFG_TEST_NUMERIC] = false;
                                 break;
                             case ProfileColumnTypeEnum.String:
-                                dr[@"analyze" + '\n' + @"string" + '\n' + @"values"] = true;
-                                dr[@"analyze" + '\n' + @"datetime" + '\n' + @"values"] = false;
-                                dr[@"analyze" + '\n' + @"numeric" + '\n' + @"values"] = false;
+                                dr[clsProfile.COLUMN_TBL_CFG_ANALYZE_STRING] = true;
+                                dr[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME] = false;
+                                dr[clsProfile.COLUMN_TBL_CFG_TEST_NUMERIC] = false;
                                 break;
                             default:
-                                dr[@"analyze" + '\n' + @"distinct" + '\n' + @"values"] = false;
-                                dr[@"analyze" + '\n' + @"string" + '\n' + @"values"] = false;
-                                dr[@"analyze" + '\n' + @"datetime" + '\n' + @"values"] = false;
-                                dr[@"analyze" + '\n' + @"numeric" + '\n' + @"values"] = false;
+                                dr[clsProfile.COLUMN_TBL_CFG_ANALYZE_DISTINCT] = false;
+                                dr[clsProfile.COLUMN_TBL_CFG_ANALYZE_STRING] = false;
+                                dr[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME] = false;
+                                dr[clsProfile.COLUMN_TBL_CFG_TEST_NUMERIC] = false;
                                 break;
                         }
                     }
@@ -1905,17 +1905,17 @@ namespace dbProfile
                 foreach (DataRow dr in _dgvProfileColumns.DataSource.Rows)
                 {
                     // The "column id" cell must hold a boxed int, otherwise the cast throws.
-                    clsProfileColumn column = new clsProfileColumn((int)dr[@"column" + '\n' + @"id"],
-                                                dr[@"column" + '\n' + @"name"].ToString(),
-                                                dr[@"base" + '\n' + @"type"].ToString());
+                    clsProfileColumn column = new clsProfileColumn((int)dr[clsProfile.COLUMN_TBL_COL_ID],
+                                                dr[clsProfile.COLUMN_TBL_COL_NAME].ToString(),
+                                                dr[clsProfile.COLUMN_TBL_COL_BASE_TYPE].ToString());
 
-                    column.isConfigIncludeColumn = (bool)dr[@"include"];
+                    column.isConfigIncludeColumn = (bool)dr[clsProfile.COLUMN_TBL_CFG_INCLUDE];
 
-                    column.isConfigAnalyzeDistinct = (bool)dr[@"analyze" + '\n' + @"distinct" + '\n' + @"values"];
-                    column.isConfigAnalyzeString = (bool)dr[@"analyze" + '\n' + @"string" + '\n' + @"values"];
-                    column.isConfigTestDateTime = (bool)dr[@"analyze" + '\n' + @"datetime" + '\n' + @"values"];
-                    column.ConfigTestDateTimeFormat = dr[@"datetime" + '\n' + @"format" + '\n' + @"string"].ToString();
-                    column.isConfigTestNumeric = (bool)dr[@"analyze" + '\n' + @"numeric" + '\n' + @"values"];
+                    column.isConfigAnalyzeDistinct = (bool)dr[clsProfile.COLUMN_TBL_CFG_ANALYZE_DISTINCT];
+                    column.isConfigAnalyzeString = (bool)dr[clsProfile.COLUMN_TBL_CFG_ANALYZE_STRING];
+                    column.isConfigTestDateTime = (bool)dr[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME];
+                    column.ConfigTestDateTimeFormat = dr[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME_FORMAT].ToString();
+                    column.isConfigTestNumeric = (bool)dr[clsProfile.COLUMN_TBL_CFG_TEST_NUMERIC];
 
                     clsAppDbProfile.CurrentProfile.ProfileColumns.Add(column.Name, column);
                 }
@@ -1938,35 +1938,35 @@ namespace dbProfile
             // validation defaults leave on.
             foreach (DataGridViewRow dgvRow in _dgvProfileColumns.Rows)
             {
-                dgvRow.Cells[@"include"].Value = true;
-                dgvRow.Cells[@"datetime" + '\n' + @"format" + '\n' + @"string"].Value = string.Empty;
+                dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_INCLUDE].Value = true;
+                dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME_FORMAT].Value = string.Empty;
 
-                switch (clsProfileColumn.BaseColumnCatagoryFromString(dgvRow.Cells[@"base" + '\n' + @"type"].Value.ToString()))
+                switch (clsProfileColumn.BaseColumnCatagoryFromString(dgvRow.Cells[clsProfile.COLUMN_TBL_COL_BASE_TYPE].Value.ToString()))
                 {
                     case ProfileColumnTypeEnum.NumericInteger:
                     case ProfileColumnTypeEnum.NumericReal:
-                        dgvRow.Cells[@"analyze" + '\n' + @"distinct" + '\n' + @"values"].Value = false;
-                        dgvRow.Cells[@"analyze" + '\n' + @"string" + '\n' + @"values"].Value = false;
-                        dgvRow.Cells[@"analyze" + '\n' + @"datetime" + '\n' + @"values"].Value = false;
-                        dgvRow.Cells[@"analyze" + '\n' + @"numeric" + '\n' + @"values"].Value = true;
+                        dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_ANALYZE_DISTINCT].Value = false;
+                        dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_ANALYZE_STRING].Value = false;
+                        dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME].Value = false;
+                        dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_TEST_NUMERIC].Value = true;
                         break;
                     case ProfileColumnTypeEnum.DateTime:
-                        dgvRow.Cells[@"analyze" + '\n' + @"distinct" + '\n' + @"values"].Value = false;
-                        dgvRow.Cells[@"analyze" + '\n' + @"string" + '\n' + @"values"].Value = false;
-                        dgvRow.Cells[@"analyze" + '\n' + @"datetime" + '\n' + @"values"].Value = true;
-                        dgvRow.Cells[@"analyze" + '\n' + @"numeric" + '\n' + @"values"].Value = false;
+                        dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_ANALYZE_DISTINCT].Value = false;
+                        dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_ANALYZE_STRING].Value = false;
+                        dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME].Value = true;
+                        dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_TEST_NUMERIC].Value = false;
                         break;
                     case ProfileColumnTypeEnum.String:
-                        dgvRow.Cells[@"analyze" + '\n' + @"distinct" + '\n' + @"values"].Value = true;
-                        dgvRow.Cells[@"analyze" + '\n' + @"string" + '\n' + @"values"].Value = true;
-                        dgvRow.Cells[@"analyze" + '\n' + @"datetime" + '\n' + @"values"].Value = false;
-                        dgvRow.Cells[@"analyze" + '\n' + @"numeric" + '\n' + @"values"].Value = false;
+                        dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_ANALYZE_DISTINCT].Value = true;
+                        dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_ANALYZE_STRING].Value = true;
+                        dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME].Value = false;
+                        dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_TEST_NUMERIC].Value = false;
                         break;
                     default:
-                        dgvRow.Cells[@"analyze" + '\n' + @"distinct" + '\n' + @"values"].Value = false;
-                        dgvRow.Cells[@"analyze" + '\n' + @"string" + '\n' + @"values"].Value = false;
-                        dgvRow.Cells[@"analyze" + '\n' + @"datetime" + '\n' + @"values"].Value = false;
-                        dgvRow.Cells[@"analyze" + '\n' + @"numeric" + '\n' + @"values"].Value = false;
+                        dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_ANALYZE_DISTINCT].Value = false;
+                        dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_ANALYZE_STRING].Value = false;
+                        dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_TEST_DATETIME].Value = false;
+                        dgvRow.Cells[clsProfile.COLUMN_TBL_CFG_TEST_NUMERIC].Value = false;
                         break;
                 }
             }
@@ -2139,8 +2139,8 @@ namespace dbProfile
                         bool isEmpty = true;
 
                         //numeric min/max columns are empty only when all values are null
-                        if (dgvColumns.Columns[columnIndex].Name == @"#numeric" + '~' + @"min" + '~' + @"value" ||
-                            dgvColumns.Columns[columnIndex].Name == @"#numeric" + '~' + @"max" + '~' + @"value")
+                        if (dgvColumns.Columns[columnIndex].Name == @"#numeric~min~value" ||
+                            dgvColumns.Columns[columnIndex].Name == @"#numeric~max~value")
                         {
                             for (int rowIndex = 0; rowIndex < dgvColumns.RowCount; rowIndex++)
                             {
