@@ -78,7 +78,7 @@ namespace dbProfile
                 // The caption reads "dbProfile Error".
                 MessageBox.Show(eargs.Exception.Message,
                                 String.Format("{0} Error",
-                                                "dbProfile"),
+                                                clsAppDbProfile.AppTitle),
                                 MessageBoxButtons.OK,
                                 MessageBoxIcon.Hand);
             }

@@ -38,7 +38,7 @@ namespace dbProfile
         {
             // Button1 makes Yes the default, so pressing Enter answers Yes. Shown modal to
             // AppForm, which must be assigned before the first dialog appears.
-            return MessageBox.Show((IWin32Window)AppForm, text, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+            return MessageBox.Show(AppForm, text, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
         }
         public static DialogResult AppMessageBoxQuestion_yes_NO(string text)
         {
@@ -48,7 +48,7 @@ namespace dbProfile
         {
             // Button2 makes No the default, so Enter declines; use this overload for destructive
             // choices.
-            return MessageBox.Show((IWin32Window)AppForm, text, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+            return MessageBox.Show(AppForm, text, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
         }
         public static void AppMessageBoxInfo(string text)
         {
@@ -63,7 +63,7 @@ namespace dbProfile
         }
         public static void AppMessageBoxInfo(string text, string caption)
         {
-            MessageBox.Show((IWin32Window)AppForm, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(AppForm, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
         public static void AppMessageBoxWarning(string text)
         {
@@ -71,7 +71,7 @@ namespace dbProfile
         }
         public static void AppMessageBoxWarning(string text, string caption)
         {
-            MessageBox.Show((IWin32Window)AppForm, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(AppForm, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
         public static void AppMessageBoxError(string text)
         {
@@ -79,7 +79,7 @@ namespace dbProfile
         }
         public static void AppMessageBoxError(string text, string caption)
         {
-            MessageBox.Show((IWin32Window)AppForm, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(AppForm, text, caption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
 
         /// <summary>
